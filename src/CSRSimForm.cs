@@ -6,15 +6,12 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 using System.Runtime.InteropServices;
-using ZALVETIA.Base.Lib;
-using ZALVETIA.Base.Doc;
+using CS.Base.Doc;
 using RED_StateMachine;
 using ZALVETIA.Rescue.Lib;
 using System.IO;
 using ZALVETIA.Rescue.Properties;
 
-using CLR.MapDesign;
-using CLR.RobotDesign;
 
 
 namespace ZALVETIA.Rescue

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ZALVETIA.Base.Doc;
+using CS.Base.Doc;
 using System.IO;
 
 namespace ZALVETIA.Rescue

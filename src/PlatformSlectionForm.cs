@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using ZALVETIA.Base.Doc;
+using CS.Base.Doc;
 using CLR;
 using System.Threading;
 using System.Net;
@@ -22,9 +22,9 @@ namespace ZALVETIA.Rescue
         public static string curMapInfo = "";
         public static bool bICOOL = false;
         public static string curMapID = "";        //当前地图的名字
-        ZALVETIA.Base.Doc.RscSYS.RSCPlatform curPlatform;
-        ZALVETIA.Base.Doc.RscSYS.RSCMapLib curMapLib;
-        ZALVETIA.Base.Doc.RscSYS.RSCMap curMap;
+        RscSYS.RSCPlatform curPlatform;
+        RscSYS.RSCMapLib curMapLib;
+        RscSYS.RSCMap curMap;
 
         CSRSimForm csrSimForm = null;
         public PlatformSlectionForm()
@@ -233,7 +233,7 @@ namespace ZALVETIA.Rescue
 
         private void PlatformSlectionForm_Load(object sender, EventArgs e)
         {
-            ZALVETIA.Base.Doc.RscSYS.bClrExp = false;
+            RscSYS.bClrExp = false;
             // The fetch can take up to the request timeout, so it runs off the UI thread.
             Thread thd = new Thread(Init_MSG);
             thd.Start();
@@ -254,15 +254,15 @@ namespace ZALVETIA.Rescue
         /// (DEFCN.txt for CN) in the same folder renames maps. Each line has the form "part,name"
         /// or "part;name".
         /// </summary>
-        ZALVETIA.Base.Doc.RscSYS.RSCMapLib LoadMapLib(string ML_File, ZALVETIA.Base.Doc.RscSYS.LanguageID lan)
+        RscSYS.RSCMapLib LoadMapLib(string ML_File, RscSYS.LanguageID lan)
         {
             try
             {
                 string file = CSF.Get(CSFolder.MapLibRoot) + ML_File;
                 if (!File.Exists(file)) return null;
-                ZALVETIA.Base.Doc.RscSYS.RSCMapLib ml =
-                    (ZALVETIA.Base.Doc.RscSYS.RSCMapLib)Archive.LoadObj(
-                    file, typeof(ZALVETIA.Base.Doc.RscSYS.RSCMapLib), CLR.Archive.GetMap());
+                RscSYS.RSCMapLib ml =
+                    (RscSYS.RSCMapLib)Archive.LoadObj(
+                    file, typeof(RscSYS.RSCMapLib), CLR.Archive.GetMap());
                 FileInfo fileInfo = new FileInfo(file);
                 string DEF_TXT_File = fileInfo.Directory.FullName + "\\DEF.txt";
                 if (lan == RscSYS.LanguageID.CN) 
@@ -276,8 +276,8 @@ namespace ZALVETIA.Rescue
                     string[] splitor = { "," ,";"};
                     string[] strs = line.Split(splitor, StringSplitOptions.RemoveEmptyEntries);
                     if (strs == null || strs.Length < 2) continue;
-                    ZALVETIA.Base.Doc.RscSYS.RSCMap map = null;
-                    foreach (ZALVETIA.Base.Doc.RscSYS.RSCMap item in ml.Maps)
+                    RscSYS.RSCMap map = null;
+                    foreach (RscSYS.RSCMap item in ml.Maps)
                     {
                         // The match is a case-insensitive substring test on the first map found.
                         // For example, "m1" also matches "m10" if that map comes first.
@@ -289,7 +289,7 @@ namespace ZALVETIA.Rescue
                     }
                     if (map == null)
                     {
-                        ZALVETIA.Base.Doc.RscSYS.Show("Please check the Map File:" 
+                        RscSYS.Show("Please check the Map File:" 
                             + strs[0] + ".", "请检查地图名字文件" + strs[0] + "。");
                         continue;
                     }
@@ -299,7 +299,7 @@ namespace ZALVETIA.Rescue
             }
             catch(Exception ex)
             {
-                ZALVETIA.Base.Doc.RscSYS.Show("Error Info:\r\n\r\n" + ex.ToString(), "出错信息:\r\n\r\n" + ex.ToString());
+                RscSYS.Show("Error Info:\r\n\r\n" + ex.ToString(), "出错信息:\r\n\r\n" + ex.ToString());
                 return null;
             }
         }
@@ -312,11 +312,11 @@ namespace ZALVETIA.Rescue
             try
             {
                 if (curPlatform == null || curMapLib == null || curMap == null) return;
-                ZALVETIA.Base.Doc.RscSYS.SaveDeafaultInfo(curPlatform.AppID, curMapLib.MapID, curMap.MapFile);
+                RscSYS.SaveDeafaultInfo(curPlatform.AppID, curMapLib.MapID, curMap.MapFile);
             }
             catch (Exception ex)
             {
-                ZALVETIA.Base.Doc.RscSYS.Show("Error Info:\r\n\r\n" + ex.ToString(), "出错信息:\r\n\r\n" + ex.ToString());
+                RscSYS.Show("Error Info:\r\n\r\n" + ex.ToString(), "出错信息:\r\n\r\n" + ex.ToString());
             }
         }
         /// <summary>
@@ -329,30 +329,30 @@ namespace ZALVETIA.Rescue
             string sIndex = "";
             if (rB_Primary.Checked)
             {
-                curPlatform = ZALVETIA.Base.Doc.RscSYS.getSI().platforms[1];
+                curPlatform = RscSYS.getSI().platforms[1];
                 curPlatform.bSuperTeam = false;
                 File.WriteAllText(SelectedPlatformFile,"RWB");
                 sIndex = "RWB";
             }
             else if (rB_Open.Checked)
             {
-                curPlatform = ZALVETIA.Base.Doc.RscSYS.getSI().platforms[0];
+                curPlatform = RscSYS.getSI().platforms[0];
                 curPlatform.bSuperTeam = false;
                 File.WriteAllText(SelectedPlatformFile, "RWA");
                 sIndex = "RWA";
             }
             else if (rB_SuperTeam.Checked)
             {
-                curPlatform = ZALVETIA.Base.Doc.RscSYS.getSI().platforms[0];
+                curPlatform = RscSYS.getSI().platforms[0];
                 curPlatform.bSuperTeam = true;
                 curPlatform.bHasRealBot = true;
                 File.WriteAllText(SelectedPlatformFile, "SUP");
                 sIndex = "RWA";
             }
             // Forced to EN before loading, so DEF.txt is read rather than DEFCN.txt.
-            ZALVETIA.Base.Doc.RscSYS.languageID = ZALVETIA.Base.Doc.RscSYS.LanguageID.EN;
+            RscSYS.languageID = RscSYS.LanguageID.EN;
             curMapLib = LoadMapLib(sIndex + "\\DEF.ML", 
-                ZALVETIA.Base.Doc.RscSYS.languageID);
+                RscSYS.languageID);
             if (curMapLib == null || curMapLib.Maps.Count < 1 || curMapLib.MapID == null)
             {
                 MessageBox.Show("Error Map Library!");
@@ -360,8 +360,8 @@ namespace ZALVETIA.Rescue
                 this.Close();
                 return;
             }
-            foreach (ZALVETIA.Base.Doc.RscSYS.RSCMap map in curMapLib.Maps)
-                map.MapFile = ZALVETIA.Base.Doc.RscSYS.GetShortMapName_atMapLib(map.MapFile);
+            foreach (RscSYS.RSCMap map in curMapLib.Maps)
+                map.MapFile = RscSYS.GetShortMapName_atMapLib(map.MapFile);
             // The first map in the library is the default.
             curMap = curMapLib.Maps[0];
             if (curMap == null)
@@ -378,23 +378,23 @@ namespace ZALVETIA.Rescue
             curMapID = curMapLib.MapID;//只是ML的名字
             curMapInfo = "AppID:" + curPlatform.AppID.ToString() + "; DispName:"
                 + curMapLib.ToString() + "; MapName:" 
-                + ZALVETIA.Base.Doc.RscSYS.Get(curMapLib.Name, curMapLib.NameCN);//完整地图信息
-            curMap.MapFile = ZALVETIA.Base.Doc.RscSYS.GetShortMapName_atMapLib(curMap.MapFile);
-            ZALVETIA.Base.Doc.RscSYS.curMap = curMap;
-            ZALVETIA.Base.Doc.RscSYS.curPltfm = curPlatform;
+                + RscSYS.Get(curMapLib.Name, curMapLib.NameCN);//完整地图信息
+            curMap.MapFile = RscSYS.GetShortMapName_atMapLib(curMap.MapFile);
+            RscSYS.curMap = curMap;
+            RscSYS.curPltfm = curPlatform;
             SaveDefaultMapLib();
             int index = 1;
             //设置U3D文件名称
-            ZALVETIA.Base.Doc.RscSYS.U3D_AssetBundle_Name = curMapID + ".map" + index.ToString();
-            ZALVETIA.Base.Doc.RscSYS.U3D_AssetBundle_Name = ZALVETIA.Base.Doc.RscSYS.U3D_AssetBundle_Name.ToLower();
+            RscSYS.U3D_AssetBundle_Name = curMapID + ".map" + index.ToString();
+            RscSYS.U3D_AssetBundle_Name = RscSYS.U3D_AssetBundle_Name.ToLower();
             string MapLibFile = CSF.Get(CSFolder.MapLibRoot) + curMapID + "\\disp" + index.ToString() + ".cse";     //地图文件
             ZALVETIA.Rescue.Lib.CSRS_Help.LoadMapParaEncrypt(MapLibFile);
-            ZALVETIA.Base.Doc.RscSYS.bIsRSCInstanced = true;
+            RscSYS.bIsRSCInstanced = true;
             // Registration is always checked against "RWA", whichever category was picked.
-            RscSYS.RegStatus statusMapLib = ZALVETIA.Base.Doc.RscSYS.GetRegStatus_MapLib("RWA");
-            if (statusMapLib == ZALVETIA.Base.Doc.RscSYS.RegStatus.International)
+            RscSYS.RegStatus statusMapLib = RscSYS.GetRegStatus_MapLib("RWA");
+            if (statusMapLib == RscSYS.RegStatus.International)
             {
-                ZALVETIA.Base.Doc.RscSYS.bRegRCJ = true;
+                RscSYS.bRegRCJ = true;
                 // OK must be set before Close so FormClosing lets the dialog close instead of
                 // exiting.
                 this.DialogResult = DialogResult.OK;
@@ -410,11 +410,11 @@ namespace ZALVETIA.Rescue
                 // continues unregistered.
                 if (result == DialogResult.Yes)
                 {
-                    ZALVETIA.Base.Doc.RscSYS.RegMapLib(ref curMapLib);
-                    if (curMapLib.Status == ZALVETIA.Base.Doc.RscSYS.RegStatus.International)
+                    RscSYS.RegMapLib(ref curMapLib);
+                    if (curMapLib.Status == RscSYS.RegStatus.International)
                     {
-                        ZALVETIA.Base.Doc.RscSYS.bRegRCJ = true;
-                        curPlatform.Status = ZALVETIA.Base.Doc.RscSYS.RegStatus.International;
+                        RscSYS.bRegRCJ = true;
+                        curPlatform.Status = RscSYS.RegStatus.International;
                         this.DialogResult = DialogResult.OK;
                         this.Close();
                     }

@@ -4,13 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using CS.Device;
 using CLR;
-using CS.Base.Mathx;
 using CS.Base.Doc;
 using ZALVETIA.Rescue;
 using CS.Math3D;
-using CS.Base;
-using CLRDoc;
-using CS.Base.Archieve;
 using ZALVETIA.Rescue.Lib;
 
 namespace ZALVETIA.Rescue

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 
 using ZALVETIA.Rescue;
-using CS.Core;
 using ZALVETIA.Rescue.Lib;
 using CS.Base.Doc;
 using CS.Math3D;

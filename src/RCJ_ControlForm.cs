@@ -8,6 +8,7 @@ using ZALVETIA.Rescue.Lib;
 using CS.Base.Doc;
 using System.IO;
 using System.Xml.Serialization;
+using Math3D = CS.Math3D;
 namespace ZALVETIA.Rescue
 {
     public partial class RCJ_ControlForm : System.Windows.Forms.Form
@@ -293,7 +294,7 @@ namespace ZALVETIA.Rescue
         /// </summary>
         private System.Drawing.Bitmap LoadBitmapUnlocked(string file_name)
         {
-            using (Bitmap bmp = new Bitmap(file_name))
+            using (Stream fs = File.OpenRead(file_name)) using (Bitmap bmp = new Bitmap(fs))
             {
                 return new Bitmap(bmp);
             }

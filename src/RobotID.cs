@@ -6,6 +6,10 @@ namespace ZALVETIA.Rescue
     public enum RobotID
     {
         Blue1, //1P
-        Red1   //2P
+        Red1,  //2P
+        Blue2,
+        Blue3,
+        Red2,
+        Red3
     }
 }

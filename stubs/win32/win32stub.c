@@ -1,0 +1,75 @@
+/* Stands in for the Win32 user32.dll and kernel32.dll calls the program makes (window embedding, console window, library loading). */
+#include <dlfcn.h>
+#include <stddef.h>
+
+typedef int (*WindowEnumProc)(void *hwnd, void *lparam);
+
+static void *known_children[1];
+static int known_child_count = 0;
+
+int MoveWindow(void *hwnd, int x, int y, int width, int height, int repaint)
+{
+    return 0;
+}
+
+int EnumChildWindows(void *parent, WindowEnumProc func, void *lparam)
+{
+    int i;
+
+    for (i = 0; i < known_child_count; i++)
+    {
+        if (!func(known_children[i], lparam))
+        {
+            break;
+        }
+    }
+    return 0;
+}
+
+int SendMessage(void *hwnd, int msg, void *wparam, void *lparam)
+{
+    return 0;
+}
+
+int DeleteMenu(void *menu, int position, int flags)
+{
+    return 0;
+}
+
+void *GetSystemMenu(void *hwnd, int revert)
+{
+    return NULL;
+}
+
+int ShowWindow(void *hwnd, int cmd_show)
+{
+    return 0;
+}
+
+void *GetConsoleWindow(void)
+{
+    return NULL;
+}
+
+void *LoadLibrary(const char *file_name)
+{
+    return dlopen(file_name, RTLD_NOW);
+}
+
+void *GetProcAddress(void *module, const char *proc_name)
+{
+    if (module == NULL)
+    {
+        return NULL;
+    }
+    return dlsym(module, proc_name);
+}
+
+int FreeLibrary(void *module)
+{
+    if (module == NULL)
+    {
+        return 0;
+    }
+    return dlclose(module) == 0;
+}
