@@ -236,6 +236,11 @@ namespace ZALVETIA.Rescue
             this.lb_GameVirtual.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lb_GameVirtual.Visible = false;
             this.lb_GameVirtual.Click += new System.EventHandler(this.lb_GameVirtual_Click);
+            this.pB_GamePlay.Click += new System.EventHandler(this.pB_GamePlay_Click);
+            this.pB_GamePause.Click += new System.EventHandler(this.pB_GamePause_Click);
+            this.pB_GameStop.Click += new System.EventHandler(this.pB_GameStop_Click);
+            this.pB_GameReset.Click += new System.EventHandler(this.pB_GameReset_Click);
+            this.lb_GamePenalty.Click += new System.EventHandler(this.lb_GamePenalty_Click);
             // 
             // lb_GamePenalty
             // 

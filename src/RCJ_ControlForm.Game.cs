@@ -78,6 +78,8 @@ namespace ZALVETIA.Rescue
 
         private void ResetGems(FieldDesigner field)
         {
+            foreach (AIGemInfo gemInfo in All_AIGems.FindAll(g => g.OriginScore == 0))
+                gemInfo.gem.SetPose(gemInfo.gem.Position + new Vector3(1600, 0, 1600));
             All_AIGems.RemoveAll(g => g.OriginScore == 0);
             foreach (AIGemInfo gemInfo in All_AIGems)
             {
@@ -237,6 +239,41 @@ namespace ZALVETIA.Rescue
             GameInfo.World = RscSYS.curPltfm.bHasWorld1 ? GameWorld.World1 : GameWorld.World2;
             UpdateLable(lb_GameVirtual, true);
             UpdateLable(lb_GameCoSpace, false);
+        }
+
+        private void pB_GamePlay_Click(object sender, EventArgs e)
+        {
+            if (pB_GamePlay.Enabled)
+                PlayGame();
+        }
+
+        private void pB_GamePause_Click(object sender, EventArgs e)
+        {
+            if (pB_GamePause.Enabled)
+                PauseGame();
+            UpdateButtons();
+        }
+
+        private void pB_GameStop_Click(object sender, EventArgs e)
+        {
+            if (pB_GameStop.Enabled)
+                StopGame();
+        }
+
+        private void pB_GameReset_Click(object sender, EventArgs e)
+        {
+            if (pB_GameReset.Enabled)
+                ResetGame();
+        }
+
+        private void lb_GamePenalty_Click(object sender, EventArgs e)
+        {
+            if (GameInfo.game_state != GameState.World1 && GameInfo.game_state != GameState.World2)
+                return;
+            if (AllEntities.SelectedRobot == AllEntities.Virtual_Blue)
+                PanaltyRobot(AllEntities.Virtual_Blue, RobotID.Blue1, ref GameInfo.BlueTeam.RobA.PenaltyTime, "Referee");
+            else if (AllEntities.SelectedRobot == AllEntities.Virtual_Red)
+                PanaltyRobot(AllEntities.Virtual_Red, RobotID.Red1, ref GameInfo.RedTeam.RobA.PenaltyTime, "Referee");
         }
     }
 }
