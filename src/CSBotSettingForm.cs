@@ -49,7 +49,10 @@ namespace ZALVETIA.Rescue
             {
                 bCameraShow = cB_CameraWindow.Checked;
                 if (robot != null)
+                {
                     CameraShowState[robot] = bCameraShow;
+                    MSG_Manager.Send(MSG_Manager.Line("camwindow", MSG_Manager.Token(robot.Name), bCameraShow));
+                }
             }
             DialogResult = System.Windows.Forms.DialogResult.OK;
             Close();

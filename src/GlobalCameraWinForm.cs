@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CS.Base.Doc;
+using ZALVETIA.Rescue.Lib;
 
 namespace ZALVETIA.Rescue
 {
@@ -28,6 +29,7 @@ namespace ZALVETIA.Rescue
         private void bt_OK_Click(object sender, EventArgs e)
         {
             bCameraShow = cB_CameraWindow.Checked;
+            MSG_Manager.Send(MSG_Manager.Line("camwindow", 1000, bCameraShow));
             DialogResult = System.Windows.Forms.DialogResult.OK;
             Close();
         }

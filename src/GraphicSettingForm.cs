@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CS.Base.Doc;
+using ZALVETIA.Rescue.Lib;
 
 namespace ZALVETIA.Rescue
 {
@@ -28,6 +29,7 @@ namespace ZALVETIA.Rescue
         {
             if (cb_Quality.SelectedIndex >= 0)
                 QualityIndex = cb_Quality.SelectedIndex;
+            MSG_Manager.Send(MSG_Manager.Line("quality", QualityIndex));
             DialogResult = System.Windows.Forms.DialogResult.OK;
             Close();
         }

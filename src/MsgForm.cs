@@ -71,13 +71,7 @@ namespace ZALVETIA.Rescue
             MSG_Item msg = lv_MSG.SelectedItems[0].Tag as MSG_Item;
             if (msg == null) return;
             msg.bViewed = true;
-            try
-            {
-                CLR.Archive.Save_XMLObj(MSGs, MSGs.GetType(), CSF.Get(CSFolder.CurUser) + "MSG.DAT");
-            }
-            catch
-            {
-            }
+            SaveMSGs();
             if (string.IsNullOrEmpty(msg.Web))
             {
                 FillList();
@@ -94,6 +88,17 @@ namespace ZALVETIA.Rescue
             Close();
         }
 
+        void SaveMSGs()
+        {
+            try
+            {
+                CLR.Archive.Save_XMLObj(MSGs, MSGs.GetType(), CSF.Get(CSFolder.CurUser) + "MSG.DAT");
+            }
+            catch
+            {
+            }
+        }
+
         private void lv_MSG_DoubleClick(object sender, EventArgs e)
         {
             OpenSelected();
@@ -106,6 +111,7 @@ namespace ZALVETIA.Rescue
 
         private void bt_Close_Click(object sender, EventArgs e)
         {
+            SaveMSGs();
             bShowMSG = false;
             Close();
         }

@@ -120,7 +120,7 @@ namespace ZALVETIA.Rescue
                 MSGs = (List<MsgForm.MSG_Item>)Archive.Load_XMLObj(MSGFile, MSGs.GetType());
                 #endregion
                 #region Load MSG From Internet
-                string URL = "http://www.messages.example/api/index/getMSG?lan=";
+                string URL = (System.Configuration.ConfigurationManager.AppSettings["MsgServer"] ?? "http://www.messages.example/") + "api/index/getMSG?lan=";
                 URL += "EN" + "&platform=RCJ";
                 string result = "";
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(URL);

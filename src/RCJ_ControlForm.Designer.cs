@@ -10,6 +10,20 @@ namespace ZALVETIA.Rescue
             InitializeComponent();
             this.MyKey = key;
             this.csrSimForm = owner;
+            FocusOnMouseDown(this);
+        }
+
+        /// <summary>
+        /// On Windows a click activates the form, and the form, which has no focusable control,
+        /// then has the keyboard focus itself. Mono activates a form only through a window
+        /// manager, so without one a click leaves the focus where it was: taking the focus on a
+        /// mouse press anywhere on the form does what the activation does.
+        /// </summary>
+        private void FocusOnMouseDown(System.Windows.Forms.Control control)
+        {
+            control.MouseDown += delegate { this.Focus(); };
+            foreach (System.Windows.Forms.Control child in control.Controls)
+                FocusOnMouseDown(child);
         }
 
         /// <summary>
@@ -236,11 +250,14 @@ namespace ZALVETIA.Rescue
             this.lb_GameVirtual.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lb_GameVirtual.Visible = false;
             this.lb_GameVirtual.Click += new System.EventHandler(this.lb_GameVirtual_Click);
+            this.lb_GameCoSpace.Click += new System.EventHandler(this.lb_GameCoSpace_Click);
             this.pB_GamePlay.Click += new System.EventHandler(this.pB_GamePlay_Click);
             this.pB_GamePause.Click += new System.EventHandler(this.pB_GamePause_Click);
             this.pB_GameStop.Click += new System.EventHandler(this.pB_GameStop_Click);
             this.pB_GameReset.Click += new System.EventHandler(this.pB_GameReset_Click);
             this.lb_GamePenalty.Click += new System.EventHandler(this.lb_GamePenalty_Click);
+            this.pB_AI.Click += new System.EventHandler(this.pB_AI_Click);
+            this.pB_AIDebug.Click += new System.EventHandler(this.pB_AIDebug_Click);
             // 
             // lb_GamePenalty
             // 

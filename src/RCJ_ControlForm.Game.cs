@@ -275,5 +275,13 @@ namespace ZALVETIA.Rescue
             else if (AllEntities.SelectedRobot == AllEntities.Virtual_Red)
                 PanaltyRobot(AllEntities.Virtual_Red, RobotID.Red1, ref GameInfo.RedTeam.RobA.PenaltyTime, "Referee");
         }
+
+        private void lb_GameCoSpace_Click(object sender, EventArgs e)
+        {
+            GameInfo.bCoSpaceGame = true;
+            GameInfo.World = GameWorld.World2;
+            UpdateLable(lb_GameCoSpace, true);
+            UpdateLable(lb_GameVirtual, false);
+        }
     }
 }

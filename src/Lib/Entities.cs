@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.IO.Ports;
+using System.Runtime.InteropServices;
 using System.Text;
 using CS.Base.Doc;
 using CS.Base.RobotDesign;
@@ -41,9 +42,9 @@ namespace ZALVETIA.Rescue.Lib
             set { name = value ?? ""; }
         }
 
-        public Vector3 Position { get; private set; }
+        public Vector3 Position { get; protected set; }
 
-        public Vector3 Rotation { get; private set; }
+        public Vector3 Rotation { get; protected set; }
 
         protected string WireName
         {
@@ -145,12 +146,23 @@ namespace ZALVETIA.Rescue.Lib
 
         private const double CornerRadius = 0.066;
         private const double CornerAngle = 45.0;
+        private const string AIEntryPoint = "AI_Run";
+        private const int AIMaxSensors = 32;
+        private const int AIDebugSize = 1024;
+        private const int AIActionCollect = 1;
+        private const int AIActionDeposit = 2;
+        private const int AIDepositSeconds = 2;
+
+        private static readonly Dictionary<string, DIY_WheelWithArm_RobotEntity> robots = new Dictionary<string, DIY_WheelWithArm_RobotEntity>();
 
         private readonly object dataSync = new object();
         private int[] sensorData;
         private volatile int teleport;
         private bool bBlindArea;
         private bool bFrontCam;
+        private Bitmap frontCam;
+        private Bitmap frontCamCoded;
+        private Bitmap frontCamCodedFrom;
         private float speedRatio = 1f;
         private int leftSpeed;
         private int rightSpeed;
@@ -162,6 +174,60 @@ namespace ZALVETIA.Rescue.Lib
         private DIY_WheelWithArm_RobotEntity opponent;
         private bool bUpdateInfoForOpponent;
         private RE_Interface RE_Interface;
+        private IntPtr aiModule = IntPtr.Zero;
+        private AIRun aiRun;
+        private string aiDebugInfo = "";
+        private int depositStart;
+        private bool bDeposited;
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void AIRun([In] ref AIInput input, ref AIOutput output);
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct AIInput
+        {
+            public int Time;
+            public int World;
+            public int SensorCount;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = AIMaxSensors)]
+            public int[] SensorID;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = AIMaxSensors)]
+            public int[] Sensor;
+            public int PoseValid;
+            public int PositionX;
+            public int PositionY;
+            public int Heading;
+            public int OpponentValid;
+            public int OpponentX;
+            public int OpponentY;
+            public int SuperObjX;
+            public int SuperObjY;
+        }
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+        private struct AIOutput
+        {
+            public int LeftSpeed;
+            public int RightSpeed;
+            public int Action;
+            public int Teleport;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = AIDebugSize)]
+            public string Debug;
+        }
+
+        [DllImport("kernel32.dll")]
+        private static extern IntPtr LoadLibrary(string file);
+
+        [DllImport("kernel32.dll")]
+        private static extern IntPtr GetProcAddress(IntPtr module, string name);
+
+        [DllImport("kernel32.dll")]
+        private static extern bool FreeLibrary(IntPtr module);
+
+        static DIY_WheelWithArm_RobotEntity()
+        {
+            MSG_Manager.Received += OnSimulatorLine;
+        }
 
         public DIY_WheelWithArm_RobotEntity()
         {
@@ -172,7 +238,27 @@ namespace ZALVETIA.Rescue.Lib
 
         public ImageProcessor ImageProc { get; private set; }
 
-        public Bitmap FrontCamBMP { get; private set; }
+        public Bitmap FrontCamBMP
+        {
+            get
+            {
+                Bitmap bmp = frontCam;
+                if (bmp == null || !ImageProc.bColorCodedImage)
+                {
+                    return bmp;
+                }
+                if (frontCamCodedFrom != bmp)
+                {
+                    frontCamCoded = ImageProc.ColorCode(bmp);
+                    frontCamCodedFrom = bmp;
+                }
+                return frontCamCoded;
+            }
+            private set
+            {
+                frontCam = value;
+            }
+        }
 
         public float SpeedRatio
         {
@@ -284,17 +370,121 @@ namespace ZALVETIA.Rescue.Lib
             SendSpeed();
         }
 
+        public bool LoadAI(string file)
+        {
+            UnLoadAI();
+            if (string.IsNullOrEmpty(file) || !File.Exists(file))
+            {
+                return false;
+            }
+            IntPtr module = LoadLibrary(Path.GetFullPath(file.Replace('\\', Path.DirectorySeparatorChar)));
+            if (module == IntPtr.Zero)
+            {
+                return false;
+            }
+            IntPtr entry = GetProcAddress(module, AIEntryPoint);
+            if (entry == IntPtr.Zero)
+            {
+                FreeLibrary(module);
+                return false;
+            }
+            aiModule = module;
+            aiRun = (AIRun)Marshal.GetDelegateForFunctionPointer(entry, typeof(AIRun));
+            aiDebugInfo = "";
+            return true;
+        }
+
         public void ExeAI(int seconds, int a, int world)
         {
+            if (aiRun == null)
+            {
+                return;
+            }
+            int[] values;
+            GetData(out values);
+            AIInput input = new AIInput();
+            input.Time = seconds;
+            input.World = world;
+            input.SensorID = new int[AIMaxSensors];
+            input.Sensor = new int[AIMaxSensors];
+            input.SensorCount = Math.Min(values.Length, AIMaxSensors);
+            Array.Copy(values, input.Sensor, input.SensorCount);
+            int n = 0;
+            for (int id = 25; id < 53 && n < AIMaxSensors; id++)
+            {
+                if (DIY_Helper.FindComponent(RE_Interface, (COMPONENT_ENUM)id) != null)
+                {
+                    input.SensorID[n++] = id;
+                }
+            }
+            if (aiPoseUpdateMode > 0 && !bBlindArea)
+            {
+                input.PoseValid = 1;
+                input.PositionX = (int)Math.Round((fieldOffset.X - Position.X) * 100);
+                input.PositionY = (int)Math.Round((Position.Z - fieldOffset.Z) * 100);
+                input.Heading = ((int)Math.Round(Rotation.Y) % 360 + 360) % 360;
+                if (aiPoseUpdateMode == 2)
+                {
+                    if (opponent != null && bUpdateInfoForOpponent)
+                    {
+                        input.OpponentValid = 1;
+                        input.OpponentX = (int)Math.Round((fieldOffset.X - opponent.Position.X) * 100);
+                        input.OpponentY = (int)Math.Round((opponent.Position.Z - fieldOffset.Z) * 100);
+                    }
+                    input.SuperObjX = superObjX;
+                    input.SuperObjY = superObjZ;
+                }
+            }
+            AIOutput output = new AIOutput();
+            aiRun(ref input, ref output);
+            if (output.LeftSpeed != leftSpeed || output.RightSpeed != rightSpeed)
+            {
+                SetSpeed(output.LeftSpeed, output.RightSpeed, false);
+            }
+            if (output.Action == AIActionDeposit && leftSpeed == 0 && rightSpeed == 0 && !bDeposited)
+            {
+                if (RobSearchState == SearchState.STATE_SEARCHING)
+                {
+                    RobSearchState = SearchState.STATE_UNLOADING_OBJECT;
+                    depositStart = seconds;
+                }
+                else if (RobSearchState == SearchState.STATE_UNLOADING_OBJECT && seconds - depositStart >= AIDepositSeconds)
+                {
+                    RobSearchState = SearchState.STATE_UNLOADED_OBJECT;
+                    bDeposited = true;
+                }
+            }
+            else if (output.Action == AIActionCollect || RobSearchState == SearchState.STATE_UNLOADING_OBJECT)
+            {
+                StartSearch();
+            }
+            if (output.Action != AIActionDeposit)
+            {
+                bDeposited = false;
+            }
+            teleport = output.Teleport;
+            aiDebugInfo = output.Debug ?? "";
         }
 
         public void UnLoadAI()
         {
+            if (aiModule != IntPtr.Zero)
+            {
+                FreeLibrary(aiModule);
+            }
+            aiModule = IntPtr.Zero;
+            aiRun = null;
+            teleport = 0;
+            bDeposited = false;
+            if (RobSearchState != SearchState.STATE_SEARCHING)
+            {
+                StartSearch();
+            }
         }
 
         public string GetDebugInfo()
         {
-            return "";
+            return aiDebugInfo;
         }
 
         public void SetAIPoseUpdate(int mode)
@@ -335,6 +525,84 @@ namespace ZALVETIA.Rescue.Lib
         protected override void OnCreated()
         {
             ImageProc = new ImageProcessor(CSF.Get(CSFolder.CurUser) + MSG_Manager.Token(Name) + "_ColorRanges.xml");
+            lock (robots)
+            {
+                robots[WireName] = this;
+            }
+        }
+
+        private static void OnSimulatorLine(string line)
+        {
+            string[] parts = line.Split(' ');
+            DIY_WheelWithArm_RobotEntity robot;
+            lock (robots)
+            {
+                if (parts.Length < 3 || !robots.TryGetValue(parts[1], out robot))
+                {
+                    return;
+                }
+            }
+            switch (parts[0])
+            {
+                case "pose":
+                    robot.ReportedPose(parts);
+                    break;
+                case "sensor":
+                    robot.ReportedData(parts);
+                    break;
+                case "frontcam":
+                    robot.ReportedFrontCam(parts[2]);
+                    break;
+            }
+        }
+
+        private void ReportedPose(string[] parts)
+        {
+            float[] v = new float[6];
+            if (parts.Length != v.Length + 2)
+            {
+                return;
+            }
+            for (int i = 0; i < v.Length; i++)
+            {
+                if (!float.TryParse(parts[i + 2], NumberStyles.Float, CultureInfo.InvariantCulture, out v[i]))
+                {
+                    return;
+                }
+            }
+            Position = new Vector3(v[0], v[1], v[2]);
+            Rotation = new Vector3(v[3], v[4], v[5]);
+        }
+
+        private void ReportedData(string[] parts)
+        {
+            int[] values = new int[parts.Length - 2];
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (!int.TryParse(parts[i + 2], NumberStyles.Integer, CultureInfo.InvariantCulture, out values[i]))
+                {
+                    return;
+                }
+            }
+            SetData(values);
+        }
+
+        private void ReportedFrontCam(string base64)
+        {
+            try
+            {
+                using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(base64)))
+                using (Bitmap png = new Bitmap(stream))
+                {
+                    FrontCamBMP = new Bitmap(png);
+                }
+            }
+            catch (FormatException)
+            {
+            }
+            catch (ArgumentException)
+            {
+            }
         }
 
         private void SendSpeed()
@@ -355,12 +623,20 @@ namespace ZALVETIA.Rescue.Lib
     public class WheelBot_Real : CLR_Entity
     {
         private const int WriteTimeoutMs = 200;
+        private const int ReadTimeoutMs = 200;
+        private const int AnswerTimeoutMs = 2000;
+        private const int MaxLineLength = 512;
 
+        private readonly System.Threading.ManualResetEvent answered = new System.Threading.ManualResetEvent(false);
         private SerialPort port;
-        private Stream link;
+        private volatile Stream link;
+        private Stream input;
         private string portName = "";
         private int robotID;
         private string lastSpeedLine;
+        private volatile int[] sensorValues;
+        private volatile int teleport;
+        private RE_Interface design;
 
         public WheelBot_Real(string nickname, int myID)
         {
@@ -385,24 +661,47 @@ namespace ZALVETIA.Rescue.Lib
             {
                 return false;
             }
-            link = OpenSerialPort(p) ?? OpenTerminalDevice(p.PortName);
-            if (link == null)
+            Stream output = OpenSerialPort(p) ?? OpenTerminalDevice(p.PortName, FileAccess.Write);
+            if (output == null)
             {
+                return false;
+            }
+            input = port != null ? output : OpenTerminalDevice(p.PortName, FileAccess.Read);
+            link = output;
+            if (input == null)
+            {
+                Close();
                 return false;
             }
             portName = p.PortName;
             this.robotID = robotID;
-            lastSpeedLine = null;
-            return true;
+            design = (RE_Interface)CLR.Archive.Load_XMLObj(CSF.Get(CSFolder.RoboLibRoot) + "CsBot.RDI", typeof(RE_Interface));
+            string hello = "I " + robotID.ToString(CultureInfo.InvariantCulture);
+            Stream source = input;
+            answered.Reset();
+            System.Threading.Thread listener = new System.Threading.Thread(() => Listen(source, output, hello));
+            listener.IsBackground = true;
+            listener.Start();
+            Write(hello + "\n");
+            if (!answered.WaitOne(AnswerTimeoutMs))
+            {
+                Close();
+                return false;
+            }
+            return bConnected;
         }
 
         public int Close()
         {
             Stream closingLink = link;
+            Stream closingInput = input;
             SerialPort closingPort = port;
             link = null;
+            input = null;
             port = null;
             lastSpeedLine = null;
+            sensorValues = null;
+            teleport = 0;
             if (closingLink == null)
             {
                 return 0;
@@ -415,6 +714,10 @@ namespace ZALVETIA.Rescue.Lib
                 }
                 else
                 {
+                    if (closingInput != null)
+                    {
+                        closingInput.Close();
+                    }
                     closingLink.Close();
                 }
                 return 0;
@@ -438,6 +741,7 @@ namespace ZALVETIA.Rescue.Lib
 
         public void Play()
         {
+            teleport = 0;
             Write("P\n");
         }
 
@@ -448,6 +752,7 @@ namespace ZALVETIA.Rescue.Lib
 
         public void Stop()
         {
+            teleport = 0;
             Write("T\n");
         }
 
@@ -461,18 +766,37 @@ namespace ZALVETIA.Rescue.Lib
 
         public int GetTeleport()
         {
-            return 0;
+            return teleport;
         }
 
         public bool GetData(out int[] values)
         {
-            values = new int[0];
-            return false;
+            int[] received = sensorValues;
+            if (received == null)
+            {
+                values = new int[0];
+                return false;
+            }
+            if (design == null)
+            {
+                values = (int[])received.Clone();
+                return true;
+            }
+            List<int> picked = new List<int>();
+            for (int i = 25; i < 53; i++)
+            {
+                if (DIY_Helper.FindComponent(design, (COMPONENT_ENUM)i) != null)
+                {
+                    picked.Add(i - 25 < received.Length ? received[i - 25] : 0);
+                }
+            }
+            values = picked.ToArray();
+            return true;
         }
 
         public RE_Interface Get_RE_Interface()
         {
-            return null;
+            return design;
         }
 
         private Stream OpenSerialPort(CS.Device.ComPortPara p)
@@ -482,6 +806,7 @@ namespace ZALVETIA.Rescue.Lib
             {
                 candidate = new SerialPort(p.PortName, p.BaudRate);
                 candidate.WriteTimeout = WriteTimeoutMs;
+                candidate.ReadTimeout = ReadTimeoutMs;
                 candidate.Open();
                 port = candidate;
                 return candidate.BaseStream;
@@ -505,7 +830,7 @@ namespace ZALVETIA.Rescue.Lib
             return null;
         }
 
-        private static Stream OpenTerminalDevice(string name)
+        private static Stream OpenTerminalDevice(string name, FileAccess access)
         {
             if (Environment.OSVersion.Platform != PlatformID.Unix || !File.Exists(name))
             {
@@ -513,7 +838,7 @@ namespace ZALVETIA.Rescue.Lib
             }
             try
             {
-                return new FileStream(name, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                return new FileStream(name, FileMode.Open, access, FileShare.ReadWrite);
             }
             catch (IOException)
             {
@@ -522,6 +847,89 @@ namespace ZALVETIA.Rescue.Lib
             catch (UnauthorizedAccessException)
             {
                 return null;
+            }
+        }
+
+        private void Listen(Stream source, Stream owner, string hello)
+        {
+            byte[] buffer = new byte[256];
+            StringBuilder line = new StringBuilder();
+            bool bAnswered = false;
+            while (link == owner)
+            {
+                int count;
+                try
+                {
+                    count = source.Read(buffer, 0, buffer.Length);
+                }
+                catch (TimeoutException)
+                {
+                    continue;
+                }
+                catch (IOException)
+                {
+                    count = 0;
+                }
+                catch (InvalidOperationException)
+                {
+                    count = 0;
+                }
+                if (count <= 0)
+                {
+                    break;
+                }
+                for (int i = 0; i < count; i++)
+                {
+                    char c = (char)buffer[i];
+                    if (c != '\n')
+                    {
+                        if (c != '\r' && line.Length < MaxLineLength)
+                        {
+                            line.Append(c);
+                        }
+                        continue;
+                    }
+                    string text = line.ToString();
+                    line.Length = 0;
+                    if (bAnswered)
+                    {
+                        Take(text);
+                    }
+                    else if (text == "OK " + hello)
+                    {
+                        bAnswered = true;
+                        answered.Set();
+                    }
+                }
+            }
+            if (link == owner)
+            {
+                Close();
+            }
+        }
+
+        private void Take(string text)
+        {
+            string[] parts = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length < 2)
+            {
+                return;
+            }
+            int[] numbers = new int[parts.Length - 1];
+            for (int i = 1; i < parts.Length; i++)
+            {
+                if (!int.TryParse(parts[i], NumberStyles.Integer, CultureInfo.InvariantCulture, out numbers[i - 1]))
+                {
+                    return;
+                }
+            }
+            if (parts[0] == "D")
+            {
+                sensorValues = numbers;
+            }
+            else if (parts[0] == "TP" && numbers.Length == 1 && numbers[0] > 0)
+            {
+                teleport = numbers[0];
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Diagnostics;
 using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
@@ -12,6 +13,8 @@ namespace ZALVETIA.Rescue.Lib
     public static class MSG_Manager
     {
         private const int DefaultSimPort = 20510;
+        private const int ReadyTimeoutMs = 5000;
+        private const int ReadyPollMs = 100;
 
         public static event Action<string> Received;
 
@@ -21,6 +24,7 @@ namespace ZALVETIA.Rescue.Lib
         private static UdpClient listener;
         private static Thread receiveThread;
         private static volatile bool bReceiving;
+        private static readonly ManualResetEvent heard = new ManualResetEvent(false);
 
         internal static int SimPort
         {
@@ -60,6 +64,7 @@ namespace ZALVETIA.Rescue.Lib
                     receiveThread.Start(listener);
                 }
             }
+            WaitForSimulator();
         }
 
         public static void Send(string line)
@@ -175,6 +180,20 @@ namespace ZALVETIA.Rescue.Lib
             return part.ToString();
         }
 
+        private static void WaitForSimulator()
+        {
+            heard.Reset();
+            Stopwatch clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < ReadyTimeoutMs)
+            {
+                Send("hello");
+                if (heard.WaitOne(ReadyPollMs))
+                {
+                    return;
+                }
+            }
+        }
+
         private static void ReceiveLoop(object state)
         {
             UdpClient client = (UdpClient)state;
@@ -198,6 +217,7 @@ namespace ZALVETIA.Rescue.Lib
                 {
                     return;
                 }
+                heard.Set();
                 string text = Encoding.UTF8.GetString(data);
                 foreach (string raw in text.Split('\n'))
                 {

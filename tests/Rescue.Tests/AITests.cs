@@ -1,0 +1,116 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using CS.Base.Doc;
+using ZALVETIA.Rescue.Lib;
+using ZALVETIA.Rescue.Lib.ImageProcess;
+using Xunit;
+
+namespace ZALVETIA.Rescue.Tests
+{
+    public class AITests
+    {
+        static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+
+        static int[] Sensors(int front, int left, int right, int[] colorLeft, int[] colorRight)
+        {
+            return new[] { front, left, right, colorLeft[0], colorLeft[1], colorLeft[2], colorRight[0], colorRight[1], colorRight[2] };
+        }
+
+        static int[] Speeds(DIY_WheelWithArm_RobotEntity robot)
+        {
+            FieldInfo l = typeof(DIY_WheelWithArm_RobotEntity).GetField("leftSpeed", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo r = typeof(DIY_WheelWithArm_RobotEntity).GetField("rightSpeed", BindingFlags.NonPublic | BindingFlags.Instance);
+            return new[] { (int)l.GetValue(robot), (int)r.GetValue(robot) };
+        }
+
+        [Fact]
+        public void Sample_AI_drives_avoids_walls_collects_deposits_and_teleports()
+        {
+            int[] floor = { 232, 232, 232 }, blue = { 0, 0, 255 }, box = { 255, 0, 0 };
+            DIY_WheelWithArm_RobotEntity robot = new DIY_WheelWithArm_RobotEntity();
+            robot.LoadDesign(CSF.Get(CSFolder.RoboLibRoot) + "CsBot.RDI");
+            Assert.True(robot.LoadAI(Path.Combine(Bin, "SampleAI.dll")));
+
+            robot.SetData(Sensors(100, 100, 100, floor, floor));
+            robot.ExeAI(0, 0, 0);
+            Assert.Equal(new[] { 40, 40 }, Speeds(robot));
+            Assert.Contains("phase drive", robot.GetDebugInfo());
+
+            robot.SetData(Sensors(5, 100, 30, floor, floor));
+            robot.ExeAI(1, 0, 0);
+            Assert.Equal(new[] { -40, 40 }, Speeds(robot));
+
+            robot.SetData(Sensors(100, 100, 100, blue, floor));
+            robot.ExeAI(2, 0, 0);
+            Assert.Equal(new[] { 0, 0 }, Speeds(robot));
+            Assert.Equal(DIY_WheelWithArm_RobotEntity.SearchState.STATE_SEARCHING, robot.RobSearchState);
+            robot.SetData(Sensors(100, 100, 100, floor, floor));
+            robot.ExeAI(3, 0, 0);
+            Assert.Contains("loaded 1", robot.GetDebugInfo());
+
+            robot.SetData(Sensors(100, 100, 100, box, box));
+            robot.ExeAI(10, 0, 0);
+            Assert.Equal(new[] { 0, 0 }, Speeds(robot));
+            Assert.Equal(DIY_WheelWithArm_RobotEntity.SearchState.STATE_UNLOADING_OBJECT, robot.RobSearchState);
+            robot.ExeAI(11, 0, 0);
+            Assert.Equal(DIY_WheelWithArm_RobotEntity.SearchState.STATE_UNLOADING_OBJECT, robot.RobSearchState);
+            robot.ExeAI(12, 0, 0);
+            Assert.Equal(DIY_WheelWithArm_RobotEntity.SearchState.STATE_UNLOADED_OBJECT, robot.RobSearchState);
+            robot.StartSearch();
+            robot.ExeAI(12, 0, 0);
+            Assert.Equal(DIY_WheelWithArm_RobotEntity.SearchState.STATE_SEARCHING, robot.RobSearchState);
+
+            robot.SetData(Sensors(100, 100, 100, floor, floor));
+            robot.ExeAI(200, 0, 0);
+            Assert.Equal(1, robot.GetTeleport());
+            Assert.NotEqual(new[] { 0, 0 }, Speeds(robot));
+
+            robot.UnLoadAI();
+            Assert.Equal(0, robot.GetTeleport());
+            robot.SetSpeed(0, 0, false);
+            robot.ExeAI(201, 0, 0);
+            Assert.Equal(new[] { 0, 0 }, Speeds(robot));
+        }
+
+        [Fact]
+        public void A_missing_or_wrong_library_is_refused()
+        {
+            DIY_WheelWithArm_RobotEntity robot = new DIY_WheelWithArm_RobotEntity();
+            string text = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dll");
+            File.WriteAllText(text, "not a library");
+            Assert.False(robot.LoadAI(Path.Combine(Bin, "NoSuchAI.dll")));
+            Assert.False(robot.LoadAI(text));
+            Assert.False(robot.LoadAI(Path.Combine(Bin, "libwin32stub.so")));
+            robot.ExeAI(1, 0, 0);
+            Assert.Equal("", robot.GetDebugInfo());
+            File.Delete(text);
+        }
+
+        [Fact]
+        public void RGB_converts_to_HSL_and_HSL_ranges_colour_code_the_image()
+        {
+            ImageProcessor ip = new ImageProcessor(null);
+            int h = 0, s = 0, l = 0;
+            ip.RGB2HSI(255, 0, 0, ref h, ref s, ref l);
+            Assert.Equal(new[] { 0, 100, 50 }, new[] { h, s, l });
+            ip.RGB2HSI(0, 255, 0, ref h, ref s, ref l);
+            Assert.Equal(new[] { 60, 100, 50 }, new[] { h, s, l });
+            ip.RGB2HSI(0, 0, 128, ref h, ref s, ref l);
+            Assert.Equal(new[] { 120, 100, 25 }, new[] { h, s, l });
+            ip.RGB2HSI(255, 255, 255, ref h, ref s, ref l);
+            Assert.Equal(new[] { 0, 0, 100 }, new[] { h, s, l });
+
+            ip.bRGBColorSpace = false;
+            ip.colors.Add(new ColorRange("blue", 110, 50, 20, 130, 100, 80));
+            ip.InitLookupTable();
+            Bitmap image = new Bitmap(2, 1);
+            image.SetPixel(0, 0, Color.FromArgb(20, 20, 200));
+            image.SetPixel(1, 0, Color.FromArgb(200, 200, 200));
+            Bitmap coded = ip.ColorCode(image);
+            Assert.NotEqual(image.GetPixel(0, 0), coded.GetPixel(0, 0));
+            Assert.Equal(image.GetPixel(1, 0), coded.GetPixel(1, 0));
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using CS.Device;
+using ZALVETIA.Rescue.Lib;
+using Xunit;
+
+namespace ZALVETIA.Rescue.Tests
+{
+    public class RealRobotTests
+    {
+        static readonly string PortName = ConfigurationManager.AppSettings["ExtraComPorts"];
+        static readonly ComPortPara Port = new ComPortPara { PortName = PortName };
+
+        static Process Plug(string command)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + PortName + " \"EXEC:" + command + "\"");
+            info.UseShellExecute = false;
+            Process socat = Process.Start(info);
+            Assert.True(Until(() => File.Exists(PortName)));
+            return socat;
+        }
+
+        static Process PlugRobot(string teleportAfter)
+        {
+            return Plug("mono " + Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Stubs", "RobotSerial.exe")) + " " + teleportAfter + " 1");
+        }
+
+        static void Unplug(Process socat)
+        {
+            Process.Start("kill", socat.Id.ToString()).WaitForExit();
+            socat.WaitForExit(5000);
+        }
+
+        static bool Until(Func<bool> check)
+        {
+            for (int i = 0; i < 100 && !check(); i++)
+                Thread.Sleep(50);
+            return check();
+        }
+
+        static int[] Data(WheelBot_Real robot)
+        {
+            int[] values;
+            Assert.True(robot.GetData(out values));
+            Assert.NotEmpty(values);
+            return values;
+        }
+
+        [Fact]
+        public void A_CoSpace_game_drives_the_robot_stand_in_and_gets_its_teleport_request()
+        {
+            Process socat = PlugRobot("1.5");
+            try
+            {
+                WheelBot_Real robot = new WheelBot_Real("Real Blue", 0);
+                Assert.True(robot.Connect(Port, 3));
+                robot.Stop();
+                robot.Play();
+                Assert.Equal(0, robot.GetTeleport());
+                robot.SetSpeed(0, 0);
+                int[] still = null;
+                Assert.True(Until(() => { int[] v; return robot.GetData(out v) && (still = v) != null; }));
+                Thread.Sleep(300);
+                Assert.Equal(still, Data(robot));
+                robot.SetSpeed(40, 25);
+                Thread.Sleep(500);
+                Assert.NotEqual(still, Data(robot));
+                Assert.True(Until(() => robot.GetTeleport() == 1));
+                robot.Stop();
+                Assert.Equal(0, robot.GetTeleport());
+                Assert.Equal(0, robot.Close());
+                Assert.False(robot.bConnected);
+                int[] none;
+                Assert.False(robot.GetData(out none));
+            }
+            finally
+            {
+                Unplug(socat);
+            }
+        }
+
+        [Fact]
+        public void An_unplugged_robot_port_is_detected()
+        {
+            WheelBot_Real robot = new WheelBot_Real("Real Red", 0);
+            Process socat = PlugRobot("200");
+            try
+            {
+                ComPortInfo.Update_COMPortsInfo();
+                Assert.Contains(PortName, ComPortInfo.GetUSBComPort().Select(p => p.PortName));
+                Assert.True(robot.Connect(Port, 1));
+                Assert.Equal(0, CsDevManager.DetectUnplug());
+            }
+            finally
+            {
+                Unplug(socat);
+            }
+            ComPortInfo.Update_COMPortsInfo();
+            Assert.Equal(-1, CsDevManager.DetectUnplug());
+            Assert.Equal(0, CsDevManager.DetectUnplug());
+            Assert.True(Until(() => !robot.bConnected));
+        }
+
+        [Fact]
+        public void A_port_without_a_robot_is_refused()
+        {
+            WheelBot_Real robot = new WheelBot_Real("Real Blue", 0);
+            Assert.False(robot.Connect(new ComPortPara { PortName = PortName + ".missing" }, 1));
+            Process socat = Plug("cat");
+            try
+            {
+                Assert.False(robot.Connect(Port, 1));
+                Assert.False(robot.bConnected);
+            }
+            finally
+            {
+                Unplug(socat);
+            }
+        }
+
+        [Fact]
+        public void Stale_split_and_malformed_robot_lines_are_handled()
+        {
+            string fives = string.Concat(Enumerable.Repeat(" 5", 14));
+            string script = Path.GetTempFileName();
+            File.WriteAllText(script, "printf 'D 8 8 8\\nTP 4\\n'\nread l; echo \"OK $l\"\nprintf 'D" + fives + "'; sleep 0.3; echo '" + fives +
+                "'\necho 'D 9 9 x 9'; echo 'TP 0'; echo 'TP -3'; echo 'TP 2 2'; echo 'D'\nread l; echo \"OK $l\"; echo 'TP 2'\nsleep 10\n");
+            Process socat = Plug("sh " + script);
+            try
+            {
+                WheelBot_Real robot = new WheelBot_Real("Real Blue", 0);
+                Assert.True(robot.Connect(Port, 3));
+                Assert.True(Until(() => { int[] v; return robot.GetData(out v) && v.Length > 0 && v.All(x => x == 5); }));
+                Thread.Sleep(500);
+                Assert.All(Data(robot), v => Assert.Equal(5, v));
+                Assert.Equal(0, robot.GetTeleport());
+                robot.Play();
+                Assert.True(Until(() => robot.GetTeleport() == 2));
+                robot.Close();
+            }
+            finally
+            {
+                Unplug(socat);
+                File.Delete(script);
+            }
+        }
+    }
+}
