@@ -1,6 +1,8 @@
-/* Sample robot AI: drives around, turns away from walls by its distance sensors, collects on a gem
-   colour, deposits on the box colour when loaded and asks to teleport after TELEPORT_SECONDS.
-   Build: gcc -shared -fPIC -o SampleAI.dll SampleAI.c (Windows: cl /LD SampleAI.c). */
+/* Sample robot AI: drives around, turns away from walls and traps, collects on a gem
+   colour, heads for the deposit box when loaded and the game gives its position, deposits on the
+   box colour and asks to teleport after TELEPORT_SECONDS.
+   Build: gcc -shared -fPIC -o SampleAI.dll SampleAI.c -lm (Windows: cl /LD SampleAI.c). */
+#include <math.h>
 #include <stdio.h>
 
 #ifdef _WIN32
@@ -71,6 +73,8 @@ enum
 #define DEPOSIT_SECONDS 3
 #define LEAVE_SECONDS 2
 #define TELEPORT_SECONDS 180
+#define BOX_X 120
+#define BOX_Y 162
 
 static const char *phase_names[] = { "drive", "collect", "deposit", "leave" };
 static int phase = DRIVE;
@@ -101,6 +105,11 @@ static int is_box(int r, int g, int b)
 static int is_gem(int r, int g, int b)
 {
     return is_box(r, g, b) || (g > 180 && r < 100 && b < 100) || (b > 180 && r < 100 && g < 100);
+}
+
+static int is_trap(int r, int g, int b)
+{
+    return r < 70 && g < 70 && b < 70;
 }
 
 static void start(int next, int time)
@@ -169,6 +178,11 @@ AI_EXPORT void AI_Run(const AI_Input *in, AI_Output *out)
         out->LeftSpeed = -SPEED;
         out->RightSpeed = SPEED / 2;
     }
+    else if (is_trap(lr, lg, lb) || is_trap(rr, rg, rb))
+    {
+        out->LeftSpeed = -SPEED;
+        out->RightSpeed = -SPEED / 4;
+    }
     else if (front < WALL_FRONT)
     {
         out->LeftSpeed = left > right ? -SPEED : SPEED;
@@ -178,6 +192,13 @@ AI_EXPORT void AI_Run(const AI_Input *in, AI_Output *out)
     {
         out->LeftSpeed = left < right ? SPEED : SPEED / 4;
         out->RightSpeed = left < right ? SPEED / 4 : SPEED;
+    }
+    else if (loaded >= MAX_LOAD && in->PoseValid)
+    {
+        int turn = (int)(atan2(in->PositionX - BOX_X, BOX_Y - in->PositionY) * 180 / 3.14159) - in->Heading;
+        turn = ((turn % 360) + 540) % 360 - 180;
+        out->LeftSpeed = turn > 10 ? -SPEED / 2 : SPEED;
+        out->RightSpeed = turn < -10 ? -SPEED / 2 : SPEED;
     }
     else
     {
