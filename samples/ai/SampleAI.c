@@ -193,7 +193,7 @@ AI_EXPORT void AI_Run(const AI_Input *in, AI_Output *out)
         out->LeftSpeed = left < right ? SPEED : SPEED / 4;
         out->RightSpeed = left < right ? SPEED / 4 : SPEED;
     }
-    else if (loaded >= MAX_LOAD && in->PoseValid)
+    else if (loaded >= MAX_LOAD / 2 && in->PoseValid)
     {
         int turn = (int)(atan2(in->PositionX - BOX_X, BOX_Y - in->PositionY) * 180 / 3.14159) - in->Heading;
         turn = ((turn % 360) + 540) % 360 - 180;
