@@ -174,6 +174,7 @@ namespace ZALVETIA.Rescue.Lib
         private DIY_WheelWithArm_RobotEntity opponent;
         private bool bUpdateInfoForOpponent;
         private RE_Interface RE_Interface;
+        private int[] sensorComponents = new int[0];
         private IntPtr aiModule = IntPtr.Zero;
         private AIRun aiRun;
         private string aiDebugInfo = "";
@@ -323,6 +324,20 @@ namespace ZALVETIA.Rescue.Lib
         public void LoadDesign(string file)
         {
             RE_Interface = (RE_Interface)CLR.Archive.Load_XMLObj(file, typeof(RE_Interface));
+            sensorComponents = SensorComponents(RE_Interface);
+        }
+
+        internal static int[] SensorComponents(RE_Interface design)
+        {
+            List<int> ids = new List<int>();
+            for (int id = 25; id < 53; id++)
+            {
+                if (DIY_Helper.FindComponent(design, (COMPONENT_ENUM)id) != null)
+                {
+                    ids.Add(id);
+                }
+            }
+            return ids.ToArray();
         }
 
         public bool GetData(out int[] values)
@@ -409,14 +424,7 @@ namespace ZALVETIA.Rescue.Lib
             input.Sensor = new int[AIMaxSensors];
             input.SensorCount = Math.Min(values.Length, AIMaxSensors);
             Array.Copy(values, input.Sensor, input.SensorCount);
-            int n = 0;
-            for (int id = 25; id < 53 && n < AIMaxSensors; id++)
-            {
-                if (DIY_Helper.FindComponent(RE_Interface, (COMPONENT_ENUM)id) != null)
-                {
-                    input.SensorID[n++] = id;
-                }
-            }
+            Array.Copy(sensorComponents, input.SensorID, Math.Min(sensorComponents.Length, AIMaxSensors));
             if (aiPoseUpdateMode > 0 && !bBlindArea)
             {
                 input.PoseValid = 1;
@@ -637,6 +645,7 @@ namespace ZALVETIA.Rescue.Lib
         private volatile int[] sensorValues;
         private volatile int teleport;
         private RE_Interface design;
+        private int[] sensorComponents;
 
         public WheelBot_Real(string nickname, int myID)
         {
@@ -676,6 +685,7 @@ namespace ZALVETIA.Rescue.Lib
             portName = p.PortName;
             this.robotID = robotID;
             design = (RE_Interface)CLR.Archive.Load_XMLObj(CSF.Get(CSFolder.RoboLibRoot) + "CsBot.RDI", typeof(RE_Interface));
+            sensorComponents = design == null ? null : DIY_WheelWithArm_RobotEntity.SensorComponents(design);
             string hello = "I " + robotID.ToString(CultureInfo.InvariantCulture);
             Stream source = input;
             answered.Reset();
@@ -777,20 +787,17 @@ namespace ZALVETIA.Rescue.Lib
                 values = new int[0];
                 return false;
             }
-            if (design == null)
+            int[] ids = sensorComponents;
+            if (ids == null)
             {
                 values = (int[])received.Clone();
                 return true;
             }
-            List<int> picked = new List<int>();
-            for (int i = 25; i < 53; i++)
+            values = new int[ids.Length];
+            for (int i = 0; i < ids.Length; i++)
             {
-                if (DIY_Helper.FindComponent(design, (COMPONENT_ENUM)i) != null)
-                {
-                    picked.Add(i - 25 < received.Length ? received[i - 25] : 0);
-                }
+                values[i] = ids[i] - 25 < received.Length ? received[ids[i] - 25] : 0;
             }
-            values = picked.ToArray();
             return true;
         }
 
