@@ -143,18 +143,22 @@ namespace ZALVETIA.Rescue
             }
         }
 
+        private DIY_WheelWithArm_RobotEntity AddCsBot(string name, Vector3 pos, Vector3 rot)
+        {
+            DIY_WheelWithArm_RobotEntity robot = new DIY_WheelWithArm_RobotEntity();
+            robot.Create(CSF.Get(CSFolder.CLR_FieldPack) + @"robot\CsBot.obj", name, pos, rot);
+            robot.LoadDesign(CSF.Get(CSFolder.RoboLibRoot) + "CsBot.RDI");
+            return robot;
+        }
+
         private void AddCsBot_VirtualBlue(Vector3 pos, Vector3 rot)
         {
-            AllEntities.Virtual_Blue = new DIY_WheelWithArm_RobotEntity();
-            AllEntities.Virtual_Blue.Create(CSF.Get(CSFolder.CLR_FieldPack) + @"robot\CsBot.obj", "CsBot_Blue", pos, rot);
-            AllEntities.Virtual_Blue.LoadDesign(CSF.Get(CSFolder.RoboLibRoot) + "CsBot.RDI");
+            AllEntities.Virtual_Blue = AddCsBot("CsBot_Blue", pos, rot);
         }
 
         private void AddCsBot_VirtualRed(Vector3 pos, Vector3 rot)
         {
-            AllEntities.Virtual_Red = new DIY_WheelWithArm_RobotEntity();
-            AllEntities.Virtual_Red.Create(CSF.Get(CSFolder.CLR_FieldPack) + @"robot\CsBot.obj", "CsBot_Red", pos, rot);
-            AllEntities.Virtual_Red.LoadDesign(CSF.Get(CSFolder.RoboLibRoot) + "CsBot.RDI");
+            AllEntities.Virtual_Red = AddCsBot("CsBot_Red", pos, rot);
         }
 
         private void AddRobot_Real(ref WheelBot_Real robot, string name)
