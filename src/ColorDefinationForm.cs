@@ -343,7 +343,7 @@ namespace ZALVETIA.Rescue
         {
             if (RscSYS.Show("Quit without save changes?", "不保存退出？", RscSYS.Get("Confirm", "确认"), MessageBoxButtons.YesNo) != DialogResult.Yes)
             {
-                foreach (ColorRange c in colors)
+                foreach (ColorRange c in colors.ToArray())
                 {
                     colors.Add(c.Clone());
                     list_Colors.Items.Add(c);

@@ -19,7 +19,7 @@
 // ultrasonic front/left/right = cm from the robot centre to the wall ahead/left/right; colour left/right R G B =
 // the floor pixel 0.066 m from the centre at heading +45/-45 degrees (black off the floor); compass = heading
 // 0..359; GPS x/y = cm from the field's -x/-z corner, 0 while the robot is in a blind area.
-// Camera: after "frontcam <name> 1", every 200 ms "frontcam <name> <base64 PNG>": an 80 x 60 view of the
+// Camera: after "frontcam <name> 1", every 200 ms "frontcam <name> <base64 PNG>": a 320 x 240 view of the
 // floor seen from above, 0.05 to 0.35 m ahead of the robot and 0.4 m wide, turned with its heading.
 using System;
 using System.Collections.Generic;
@@ -48,8 +48,8 @@ namespace Sim
         private const double ColorSensorRadius = 0.066;
         private const int TickMs = 50;
         private const int CameraTicks = 4;
-        private const int CameraWidth = 80;
-        private const int CameraHeight = 60;
+        private const int CameraWidth = 320;
+        private const int CameraHeight = 240;
         private const int NearWhite = 240;
         private const int OffFloor = unchecked((int)0xFF000000);
 

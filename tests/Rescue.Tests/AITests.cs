@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Threading.Tasks;
+using CS.Math3D;
 using CS.Base.Doc;
 using ZALVETIA.Rescue.Lib;
 using ZALVETIA.Rescue.Lib.ImageProcess;
@@ -86,6 +88,21 @@ namespace ZALVETIA.Rescue.Tests
             robot.ExeAI(1, 0, 0);
             Assert.Equal("", robot.GetDebugInfo());
             File.Delete(text);
+        }
+
+        [Fact]
+        public void Cancel_answered_No_keeps_the_colour_definition_open()
+        {
+            DIY_WheelWithArm_RobotEntity robot = new DIY_WheelWithArm_RobotEntity();
+            robot.Create(CSF.Get(CSFolder.CLR_FieldPack) + @"robot\CsBot.obj", "T_" + Guid.NewGuid().ToString("N"), new Vector3(), new Vector3());
+            robot.ImageProc.colors.Add(new ColorRange("Red", 0, 0, 0, 255, 0, 0));
+            ColorDefinationForm form = new ColorDefinationForm(robot);
+            form.Show();
+            Task no = Ui.Answer("MessageBoxForm", "No");
+            Ui.Call(form, "bt_Cancel_Click", null, EventArgs.Empty);
+            no.Wait();
+            Assert.True(form.Visible);
+            form.Dispose();
         }
 
         [Fact]

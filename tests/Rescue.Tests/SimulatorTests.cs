@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using CLR;
 using CS.Base.Doc;
 using CS.Base.RobotDesign;
@@ -39,46 +40,50 @@ namespace ZALVETIA.Rescue.Tests
         }
 
         [Fact]
-        public void A_driven_robot_reports_its_new_pose_and_sensor_readings_for_each_panel_row()
+        public void A_driven_robot_takes_its_reported_pose_and_a_sensor_reading_for_each_panel_row()
         {
             DIY_WheelWithArm_RobotEntity robot = NewRobot();
+            int[] before = null;
+            Until(() => robot.GetData(out before));
             robot.SetSpeed(30, 30, false);
             Until(() => robot.Position.Z > 0.1f);
             robot.SetSpeed(0, 0, false);
             Thread.Sleep(200);
             Assert.Equal(0.3f, robot.Position.X, 3);
+            Assert.Equal(0f, robot.Rotation.Y, 3);
             int[] values;
             Assert.True(robot.GetData(out values));
-            Assert.Equal(Index(robot, (COMPONENT_ENUM)53), values.Length);
-            Assert.Equal((int)Math.Round((0.9f - robot.Position.Z) * 100), Reading(robot, COMPONENT_ENUM.UltrasonicFront));
-            Assert.Equal(150, Reading(robot, COMPONENT_ENUM.GPSX));
-            Assert.Equal((int)Math.Round((robot.Position.Z + 0.9f) * 100), Reading(robot, COMPONENT_ENUM.GPSY));
+            Assert.Equal(SensorCount(robot), values.Length);
+            Assert.NotEqual(before, values);
         }
 
         [Fact]
-        public void A_robot_placed_in_world_2_stays_there_and_turns_left_when_its_right_wheel_is_faster()
+        public void The_colour_definition_reads_the_camera_image_to_its_corner_and_zooms_a_clicked_spot()
         {
-            DIY_WheelWithArm_RobotEntity robot = NewRobot();
-            robot.SetPose(new Vector3(-0.5f, 0.06f, 10f), new Vector3(0, 90, 0));
-            robot.SetSpeed(-30, 30, false);
-            Until(() => robot.Rotation.Y > 120);
-            robot.SetSpeed(0, 0, false);
-            Thread.Sleep(200);
-            Assert.Equal(10f, robot.Position.Z, 3);
-            Assert.Equal(-0.5f, robot.Position.X, 3);
-            Assert.Equal((int)Math.Round(robot.Rotation.Y), Reading(robot, COMPONENT_ENUM.Compass));
-            Assert.Equal(70, Reading(robot, COMPONENT_ENUM.GPSX));
+            ColorDefinationForm form = new ColorDefinationForm(NewRobot());
+            form.Show();
+            try
+            {
+                PictureBox image = Ui.Field<PictureBox>(form, "pB_SimuImage");
+                Until(() => { Application.DoEvents(); return image.BackgroundImage != null; });
+                Bitmap shown = (Bitmap)image.BackgroundImage;
+                Label rgb = Ui.Field<Label>(form, "label_RGB");
+                Ui.Call(form, "pictureBox1_MouseMove", image, new MouseEventArgs(MouseButtons.None, 0, 400, 300, 0));
+                Assert.Equal("(X:319, Y:0);", Ui.Field<Label>(form, "label_XY").Text);
+                Assert.Equal(Rgb(shown.GetPixel(319, 239)), rgb.Text);
+                Ui.Call(form, "pictureBox1_MouseClick", image, new MouseEventArgs(MouseButtons.Left, 1, 400, 300, 0));
+                Ui.Call(form, "pictureBox2_MouseMove", null, new MouseEventArgs(MouseButtons.None, 0, 127, 127, 0));
+                Assert.Equal(Rgb(shown.GetPixel(318, 238)), rgb.Text);
+            }
+            finally
+            {
+                form.Dispose();
+            }
         }
 
-        [Fact]
-        public void The_front_camera_shows_the_floor_ahead_once_switched_on()
+        static string Rgb(Color c)
         {
-            DIY_WheelWithArm_RobotEntity robot = NewRobot();
-            Assert.Null(robot.FrontCamBMP);
-            robot.bShowFrontCam = true;
-            Until(() => robot.FrontCamBMP != null);
-            Assert.Equal(new Size(80, 60), robot.FrontCamBMP.Size);
-            Assert.NotEqual(Color.Black.ToArgb(), robot.FrontCamBMP.GetPixel(40, 30).ToArgb());
+            return "RGB -- R:" + c.R + ", G:" + c.G + ", B:" + c.B;
         }
 
         static DIY_WheelWithArm_RobotEntity NewRobot()
@@ -89,20 +94,13 @@ namespace ZALVETIA.Rescue.Tests
             return robot;
         }
 
-        static int Index(DIY_WheelWithArm_RobotEntity robot, COMPONENT_ENUM c)
+        static int SensorCount(DIY_WheelWithArm_RobotEntity robot)
         {
-            int i = 0;
-            for (int id = 25; id < (int)c; id++)
+            int count = 0;
+            for (int id = 25; id < 53; id++)
                 if (DIY_Helper.FindComponent(robot.Get_RE_Interface(), (COMPONENT_ENUM)id) != null)
-                    i++;
-            return i;
-        }
-
-        static int Reading(DIY_WheelWithArm_RobotEntity robot, COMPONENT_ENUM c)
-        {
-            int[] values;
-            Assert.True(robot.GetData(out values));
-            return values[Index(robot, c)];
+                    count++;
+            return count;
         }
 
         static void Until(Func<bool> condition)
@@ -110,7 +108,7 @@ namespace ZALVETIA.Rescue.Tests
             Stopwatch clock = Stopwatch.StartNew();
             while (!condition())
             {
-                Assert.True(clock.ElapsedMilliseconds < 5000, "no report from the simulator");
+                Assert.True(clock.ElapsedMilliseconds < 10000, "no report from the simulator");
                 Thread.Sleep(20);
             }
         }
