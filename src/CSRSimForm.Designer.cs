@@ -136,12 +136,14 @@ namespace ZALVETIA.Rescue
             this.MapSlection_ToolStripMenuItem.Name = "MapSlection_ToolStripMenuItem";
             this.MapSlection_ToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
             this.MapSlection_ToolStripMenuItem.Text = "Map Selection";
+            this.MapSlection_ToolStripMenuItem.Visible = false;
             this.MapSlection_ToolStripMenuItem.Click += new System.EventHandler(this.MainMenu_ToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new System.Drawing.Size(177, 6);
+            this.toolStripSeparator1.Visible = false;
             //
             // Exit_ToolStripMenuItem
             // 

@@ -10,20 +10,6 @@ namespace ZALVETIA.Rescue
             InitializeComponent();
             this.MyKey = key;
             this.csrSimForm = owner;
-            FocusOnMouseDown(this);
-        }
-
-        /// <summary>
-        /// On Windows a click activates the form, and the form, which has no focusable control,
-        /// then has the keyboard focus itself. Mono activates a form only through a window
-        /// manager, so without one a click leaves the focus where it was: taking the focus on a
-        /// mouse press anywhere on the form does what the activation does.
-        /// </summary>
-        private void FocusOnMouseDown(System.Windows.Forms.Control control)
-        {
-            control.MouseDown += delegate { this.Focus(); };
-            foreach (System.Windows.Forms.Control child in control.Controls)
-                FocusOnMouseDown(child);
         }
 
         /// <summary>

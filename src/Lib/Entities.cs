@@ -168,7 +168,6 @@ namespace ZALVETIA.Rescue.Lib
         private int rightSpeed;
         private int aiPoseUpdateMode;
         private int superObjX;
-        private int superObjY;
         private int superObjZ;
         private Vector3 fieldOffset;
         private DIY_WheelWithArm_RobotEntity opponent;
@@ -373,11 +372,6 @@ namespace ZALVETIA.Rescue.Lib
             return teleport;
         }
 
-        public void SetTeleport(int position)
-        {
-            teleport = position;
-        }
-
         public void SetSpeed(int left, int right, bool b)
         {
             leftSpeed = left;
@@ -503,7 +497,6 @@ namespace ZALVETIA.Rescue.Lib
         public void SetSuperObj(int x, int y, int z)
         {
             superObjX = x;
-            superObjY = y;
             superObjZ = z;
         }
 

@@ -23,6 +23,7 @@ namespace RobotSerial
         static double heading;
         static int left;
         static int right;
+        static string lastSpeed;
         static bool bAnswered;
         static bool bPlaying;
         static bool bHeld;
@@ -81,10 +82,11 @@ namespace RobotSerial
                     {
                         return false;
                     }
-                    if (a != left || b != right)
+                    if (line != lastSpeed)
                     {
                         Log(line);
                     }
+                    lastSpeed = line;
                     left = a;
                     right = b;
                     return true;

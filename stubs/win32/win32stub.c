@@ -4,9 +4,6 @@
 
 typedef int (*WindowEnumProc)(void *hwnd, void *lparam);
 
-static void *known_children[1];
-static int known_child_count = 0;
-
 int MoveWindow(void *hwnd, int x, int y, int width, int height, int repaint)
 {
     return 0;
@@ -14,15 +11,6 @@ int MoveWindow(void *hwnd, int x, int y, int width, int height, int repaint)
 
 int EnumChildWindows(void *parent, WindowEnumProc func, void *lparam)
 {
-    int i;
-
-    for (i = 0; i < known_child_count; i++)
-    {
-        if (!func(known_children[i], lparam))
-        {
-            break;
-        }
-    }
     return 0;
 }
 

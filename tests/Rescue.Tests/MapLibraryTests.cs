@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
-using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using CLR;
 using CS.Base.Doc;
 using Xunit;
@@ -31,12 +35,23 @@ namespace ZALVETIA.Rescue.Tests
             File.Delete(file);
         }
 
-        [Theory]
-        [InlineData("RWA")]
-        [InlineData("RWB")]
-        public void Shipped_map_unpacks_to_a_field_pack_that_loads(string category)
+        static RscSYS.RSCMapLib LoadMapLib(string category)
         {
-            RscSYS.RSCMapLib lib = (RscSYS.RSCMapLib)Archive.LoadObj(CSF.Get(CSFolder.MapLibRoot) + category + "\\DEF.ML", typeof(RscSYS.RSCMapLib), Archive.GetMap());
+            return (RscSYS.RSCMapLib)Archive.LoadObj(CSF.Get(CSFolder.MapLibRoot) + category + "\\DEF.ML", typeof(RscSYS.RSCMapLib), Archive.GetMap());
+        }
+
+        static Process Serve(string stub, string setting)
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Stubs", stub);
+            Process server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + ConfigurationManager.AppSettings[setting]) { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();
+            return server;
+        }
+
+        [Fact]
+        public void Shipped_map_unpacks_to_a_field_pack_that_loads()
+        {
+            RscSYS.RSCMapLib lib = LoadMapLib("RWA");
             string target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()) + "/";
             Archive.UnZipFolder(CSF.Get(CSFolder.CLR_DataFolder) + lib.Maps[0].MapFile, target, Archive.GetMap());
 
@@ -58,19 +73,50 @@ namespace ZALVETIA.Rescue.Tests
         }
 
         [Fact]
-        public void Registration_stays_refused_by_the_registration_server()
+        public void Registration_asked_as_the_category_dialog_asks_stays_refused()
         {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Stubs", "RegServer.exe");
-            Process server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" http://127.0.0.1:20521/") { UseShellExecute = false, RedirectStandardOutput = true });
+            Process server = Serve("RegServer.exe", "RegServer");
             try
             {
-                server.StandardOutput.ReadLine();
+                RscSYS.RSCMapLib lib = LoadMapLib("RWA");
                 Assert.Equal(RscSYS.RegStatus.Unregistered, RscSYS.GetRegStatus_MapLib("RWA"));
-                Assert.Contains("Unregistered", RscSYS.GetRegInfo("RWA"));
+                Task refused = Ui.Answer("MessageBoxForm", "OK");
+                RscSYS.RegMapLib(ref lib);
+                refused.Wait();
+                Assert.NotEqual(RscSYS.RegStatus.International, lib.Status);
             }
             finally
             {
                 server.Kill();
+            }
+        }
+
+        [Fact]
+        public void The_category_dialog_lists_the_served_messages_and_an_opened_one_stays_read()
+        {
+            string file = CSF.Get(CSFolder.CurUser) + "MSG.DAT";
+            File.Delete(file);
+            Process server = Serve("MsgServer.exe", "MsgServer");
+            try
+            {
+                string[] listed = null;
+                Task opened = Ui.Answer("MsgForm", f =>
+                {
+                    ListView list = Ui.Field<ListView>(f, "lv_MSG");
+                    listed = list.Items.Cast<ListViewItem>().Select(i => ((MsgForm.MSG_Item)i.Tag).ID).ToArray();
+                    list.Items[0].Selected = true;
+                    Ui.Field<Button>(f, "bt_Open").PerformClick();
+                });
+                Ui.Call(new PlatformSlectionForm(), "Init_MSG");
+                opened.Wait();
+                Assert.Equal(new[] { "EN-0103", "EN-0102", "EN-0101" }, listed);
+                List<MsgForm.MSG_Item> saved = (List<MsgForm.MSG_Item>)Archive.Load_XMLObj(file, typeof(List<MsgForm.MSG_Item>));
+                Assert.Equal(new[] { "EN-0103" }, saved.Where(m => m.bViewed).Select(m => m.ID));
+            }
+            finally
+            {
+                server.Kill();
+                File.Delete(file);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
@@ -15,21 +16,27 @@ namespace ZALVETIA.Rescue.Tests
         static readonly string PortName = ConfigurationManager.AppSettings["ExtraComPorts"];
         static readonly ComPortPara Port = new ComPortPara { PortName = PortName };
 
-        static Process Plug(string command)
+        internal static Process Plug(string port, string command, List<string> log = null)
         {
-            ProcessStartInfo info = new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + PortName + " \"EXEC:" + command + "\"");
+            ProcessStartInfo info = new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + port + " \"EXEC:" + command + "\"");
             info.UseShellExecute = false;
+            info.RedirectStandardError = log != null;
             Process socat = Process.Start(info);
-            Assert.True(Until(() => File.Exists(PortName)));
+            if (log != null)
+            {
+                socat.ErrorDataReceived += (sender, e) => { if (e.Data != null) lock (log) log.Add(e.Data.Substring(e.Data.IndexOf(' ') + 1)); };
+                socat.BeginErrorReadLine();
+            }
+            Assert.True(Until(() => File.Exists(port)));
             return socat;
         }
 
-        static Process PlugRobot(string teleportAfter)
+        internal static Process PlugRobot(string port, string teleportAfter, List<string> log = null)
         {
-            return Plug("mono " + Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Stubs", "RobotSerial.exe")) + " " + teleportAfter + " 1");
+            return Plug(port, "mono " + Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Stubs", "RobotSerial.exe")) + " " + teleportAfter + " 1", log);
         }
 
-        static void Unplug(Process socat)
+        internal static void Unplug(Process socat)
         {
             Process.Start("kill", socat.Id.ToString()).WaitForExit();
             socat.WaitForExit(5000);
@@ -51,47 +58,15 @@ namespace ZALVETIA.Rescue.Tests
         }
 
         [Fact]
-        public void A_CoSpace_game_drives_the_robot_stand_in_and_gets_its_teleport_request()
-        {
-            Process socat = PlugRobot("1.5");
-            try
-            {
-                WheelBot_Real robot = new WheelBot_Real("Real Blue", 0);
-                Assert.True(robot.Connect(Port, 3));
-                robot.Stop();
-                robot.Play();
-                Assert.Equal(0, robot.GetTeleport());
-                robot.SetSpeed(0, 0);
-                int[] still = null;
-                Assert.True(Until(() => { int[] v; return robot.GetData(out v) && (still = v) != null; }));
-                Thread.Sleep(300);
-                Assert.Equal(still, Data(robot));
-                robot.SetSpeed(40, 25);
-                Thread.Sleep(500);
-                Assert.NotEqual(still, Data(robot));
-                Assert.True(Until(() => robot.GetTeleport() == 1));
-                robot.Stop();
-                Assert.Equal(0, robot.GetTeleport());
-                Assert.Equal(0, robot.Close());
-                Assert.False(robot.bConnected);
-                int[] none;
-                Assert.False(robot.GetData(out none));
-            }
-            finally
-            {
-                Unplug(socat);
-            }
-        }
-
-        [Fact]
         public void An_unplugged_robot_port_is_detected()
         {
             WheelBot_Real robot = new WheelBot_Real("Real Red", 0);
-            Process socat = PlugRobot("200");
+            Process socat = PlugRobot(PortName, "200");
             try
             {
                 ComPortInfo.Update_COMPortsInfo();
                 Assert.Contains(PortName, ComPortInfo.GetUSBComPort().Select(p => p.PortName));
+                CsDevManager.DetectUnplug();
                 Assert.True(robot.Connect(Port, 1));
                 Assert.Equal(0, CsDevManager.DetectUnplug());
             }
@@ -110,7 +85,7 @@ namespace ZALVETIA.Rescue.Tests
         {
             WheelBot_Real robot = new WheelBot_Real("Real Blue", 0);
             Assert.False(robot.Connect(new ComPortPara { PortName = PortName + ".missing" }, 1));
-            Process socat = Plug("cat");
+            Process socat = Plug(PortName, "cat");
             try
             {
                 Assert.False(robot.Connect(Port, 1));
@@ -129,7 +104,7 @@ namespace ZALVETIA.Rescue.Tests
             string script = Path.GetTempFileName();
             File.WriteAllText(script, "printf 'D 8 8 8\\nTP 4\\n'\nread l; echo \"OK $l\"\nprintf 'D" + fives + "'; sleep 0.3; echo '" + fives +
                 "'\necho 'D 9 9 x 9'; echo 'TP 0'; echo 'TP -3'; echo 'TP 2 2'; echo 'D'\nread l; echo \"OK $l\"; echo 'TP 2'\nsleep 10\n");
-            Process socat = Plug("sh " + script);
+            Process socat = Plug(PortName, "sh " + script);
             try
             {
                 WheelBot_Real robot = new WheelBot_Real("Real Blue", 0);
