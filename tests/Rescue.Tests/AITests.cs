@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Threading.Tasks;
 using CS.Math3D;
 using CS.Base.Doc;
@@ -22,9 +21,7 @@ namespace ZALVETIA.Rescue.Tests
 
         static int[] Speeds(DIY_WheelWithArm_RobotEntity robot)
         {
-            FieldInfo l = typeof(DIY_WheelWithArm_RobotEntity).GetField("leftSpeed", BindingFlags.NonPublic | BindingFlags.Instance);
-            FieldInfo r = typeof(DIY_WheelWithArm_RobotEntity).GetField("rightSpeed", BindingFlags.NonPublic | BindingFlags.Instance);
-            return new[] { (int)l.GetValue(robot), (int)r.GetValue(robot) };
+            return new[] { Ui.Field<int>(robot, "leftSpeed"), Ui.Field<int>(robot, "rightSpeed") };
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using CLR;
 using CS.Base.Doc;
 using CS.Math3D;
@@ -78,8 +77,7 @@ namespace ZALVETIA.Rescue.Tests
             AllEntities.Field2 = field;
             AllEntities.CurField = field;
             RCJ_ControlForm form = new RCJ_ControlForm(null, null);
-            Func<string, MethodInfo> rule = name => typeof(RCJ_ControlForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance);
-            List<RCJ_ControlForm.AIGemInfo> gems = (List<RCJ_ControlForm.AIGemInfo>)typeof(RCJ_ControlForm).GetField("All_AIGems", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            List<RCJ_ControlForm.AIGemInfo> gems = Ui.Field<List<RCJ_ControlForm.AIGemInfo>>(form, "All_AIGems");
 
             DIY_WheelWithArm_RobotEntity robot = new DIY_WheelWithArm_RobotEntity();
             AllEntities.Virtual_Blue = robot;
@@ -96,16 +94,16 @@ namespace ZALVETIA.Rescue.Tests
             }
             object[] args = { robot, 0, gir, RobotID.Blue1 };
             for (int i = 0; i < 4; i++)
-                rule("FoundTreasure").Invoke(form, args);
+                Ui.Call(form, "FoundTreasure", args);
             Assert.Equal(30, (int)args[1]);
             Assert.Equal(3, gir.GetTotalGemNum());
 
             robot.SetPose(new Vector3(0f, 0, 10.678f), new Vector3());
-            rule("UnloadTreasure").Invoke(form, args);
+            Ui.Call(form, "UnloadTreasure", args);
             Assert.True(gir.bUnloadingGem);
             robot.SetPose(new Vector3(0f, 0, 10.553f), new Vector3());
             object[] unload = { robot, gir, 0, RobotID.Blue1 };
-            rule("UpdateUnLoadedScore").Invoke(form, unload);
+            Ui.Call(form, "UpdateUnLoadedScore", unload);
             Assert.Equal(30, (int)unload[2]);
             Assert.Equal(0, gir.GetTotalGemNum());
             Assert.True(gems.Exists(g => g.type == GemType.Super_Copper && g.score == 90 && g.gem.Position.Z > 9));
@@ -113,9 +111,9 @@ namespace ZALVETIA.Rescue.Tests
             gir.LoadOneGem(20, GemType.REDGEM);
             robot.SetPose(new Vector3(0.85f, 0, 10.0033f), new Vector3());
             object[] trap = { robot, 100, gir, RobotID.Blue1 };
-            rule("TestingTrap").Invoke(form, trap);
+            Ui.Call(form, "TestingTrap", trap);
             Assert.Equal(80, (int)trap[1]);
-            rule("TestingTrap").Invoke(form, trap);
+            Ui.Call(form, "TestingTrap", trap);
             Assert.Equal(80, (int)trap[1]);
         }
     }

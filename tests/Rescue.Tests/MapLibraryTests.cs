@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CLR;
@@ -65,11 +64,10 @@ namespace ZALVETIA.Rescue.Tests
         public void DEF_txt_renames_the_maps_of_a_library()
         {
             PlatformSlectionForm form = new PlatformSlectionForm();
-            MethodInfo load = typeof(PlatformSlectionForm).GetMethod("LoadMapLib", BindingFlags.NonPublic | BindingFlags.Instance);
-            RscSYS.RSCMapLib lib = (RscSYS.RSCMapLib)load.Invoke(form, new object[] { "RWB\\DEF.ML", RscSYS.LanguageID.EN });
+            RscSYS.RSCMapLib lib = (RscSYS.RSCMapLib)Ui.Call(form, "LoadMapLib", "RWB\\DEF.ML", RscSYS.LanguageID.EN);
             Assert.Equal("RWB", lib.MapID);
             Assert.Equal("Preliminary Map 1", lib.Maps[0].Name);
-            Assert.Null(load.Invoke(form, new object[] { "NONE\\DEF.ML", RscSYS.LanguageID.EN }));
+            Assert.Null(Ui.Call(form, "LoadMapLib", "NONE\\DEF.ML", RscSYS.LanguageID.EN));
         }
 
         [Fact]
