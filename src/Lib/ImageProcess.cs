@@ -248,11 +248,24 @@ namespace ZALVETIA.Rescue.Lib.ImageProcess
             saturation = Math.Max(0.0, Math.Min(1.0, saturation));
             lightness = Math.Max(0.0, Math.Min(1.0, lightness));
             double chroma = (1.0 - Math.Abs(2.0 * lightness - 1.0)) * saturation;
+            double r;
+            double g;
+            double b;
+            HueToRgb(hueDegrees, chroma, out r, out g, out b);
+            double m = lightness - chroma / 2.0;
+            return Color.FromArgb(
+                Clamp((int)Math.Round((r + m) * 255.0)),
+                Clamp((int)Math.Round((g + m) * 255.0)),
+                Clamp((int)Math.Round((b + m) * 255.0)));
+        }
+
+        internal static void HueToRgb(double hueDegrees, double chroma, out double r, out double g, out double b)
+        {
             double sector = (hueDegrees % 360.0) / 60.0;
             double second = chroma * (1.0 - Math.Abs(sector % 2.0 - 1.0));
-            double r = 0.0;
-            double g = 0.0;
-            double b = 0.0;
+            r = 0.0;
+            g = 0.0;
+            b = 0.0;
             if (sector < 1.0)
             {
                 r = chroma;
@@ -283,11 +296,6 @@ namespace ZALVETIA.Rescue.Lib.ImageProcess
                 r = chroma;
                 b = second;
             }
-            double m = lightness - chroma / 2.0;
-            return Color.FromArgb(
-                Clamp((int)Math.Round((r + m) * 255.0)),
-                Clamp((int)Math.Round((g + m) * 255.0)),
-                Clamp((int)Math.Round((b + m) * 255.0)));
         }
 
         private static int Clamp(int v)

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using CLR;
 using CS.Base.Doc;
-using CS.Base.RobotDesign;
 using CS.Math3D;
 using ZALVETIA.Rescue.Lib;
 using Xunit;
@@ -53,7 +52,7 @@ namespace ZALVETIA.Rescue.Tests
             Assert.Equal(0f, robot.Rotation.Y, 3);
             int[] values;
             Assert.True(robot.GetData(out values));
-            Assert.Equal(SensorCount(robot), values.Length);
+            Assert.Equal(DIY_WheelWithArm_RobotEntity.SensorComponents(robot.Get_RE_Interface()).Length, values.Length);
             Assert.NotEqual(before, values);
         }
 
@@ -92,15 +91,6 @@ namespace ZALVETIA.Rescue.Tests
             robot.Create(CSF.Get(CSFolder.CLR_FieldPack) + @"robot\CsBot.obj", "T_" + Guid.NewGuid().ToString("N"), new Vector3(0.3f, 0.06f, 0), new Vector3(0, 0, 0));
             robot.LoadDesign(CSF.Get(CSFolder.RoboLibRoot) + "CsBot.RDI");
             return robot;
-        }
-
-        static int SensorCount(DIY_WheelWithArm_RobotEntity robot)
-        {
-            int count = 0;
-            for (int id = 25; id < 53; id++)
-                if (DIY_Helper.FindComponent(robot.Get_RE_Interface(), (COMPONENT_ENUM)id) != null)
-                    count++;
-            return count;
         }
 
         static void Until(Func<bool> condition)
