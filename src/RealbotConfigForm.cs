@@ -15,9 +15,39 @@ namespace ZALVETIA.Rescue
             this.Text = RscSYS.Get("Real Robots", "实体机器人");
             bt_OK.Text = RscSYS.Get("OK", "确定");
             bt_Cancel.Text = RscSYS.Get("Cancel", "取消");
+            bt_ConnectBlue.Text = RscSYS.Get("Connect", "连接");
+            bt_ConnectRed.Text = bt_ConnectBlue.Text;
+            UpdateStatus();
+        }
+
+        void UpdateStatus()
+        {
             bool bBlue = ShowStatus(lb_Blue, RscSYS.Get("Blue robot", "蓝色机器人"), AllEntities.Real_Blue);
             bool bRed = ShowStatus(lb_Red, RscSYS.Get("Red robot", "红色机器人"), AllEntities.Real_Red);
             bt_OK.Enabled = bBlue && bRed;
+        }
+
+        void ConnectRobot(WheelBot_Real robot)
+        {
+            if (!RscSYS.bRegRCJ)
+            {
+                MessageBox.Show("Please active your platfrom to enable this function");
+                return;
+            }
+            AddRealRobotForm ARRform = new AddRealRobotForm(robot.nickname, robot.MyID);
+            if (ARRform.ShowDialog() == DialogResult.OK)
+                robot.Connect(ARRform.PortPara, ARRform.RobotID);
+            UpdateStatus();
+        }
+
+        private void bt_ConnectBlue_Click(object sender, EventArgs e)
+        {
+            ConnectRobot(AllEntities.Real_Blue);
+        }
+
+        private void bt_ConnectRed_Click(object sender, EventArgs e)
+        {
+            ConnectRobot(AllEntities.Real_Red);
         }
 
         static bool ShowStatus(Label lb, string name, WheelBot_Real robot)
@@ -46,6 +76,8 @@ namespace ZALVETIA.Rescue
 
         private System.Windows.Forms.Label lb_Blue;
         private System.Windows.Forms.Label lb_Red;
+        private System.Windows.Forms.Button bt_ConnectBlue;
+        private System.Windows.Forms.Button bt_ConnectRed;
         private System.Windows.Forms.Button bt_OK;
         private System.Windows.Forms.Button bt_Cancel;
         private System.ComponentModel.IContainer components = null;
@@ -63,6 +95,8 @@ namespace ZALVETIA.Rescue
         {
             this.lb_Blue = new System.Windows.Forms.Label();
             this.lb_Red = new System.Windows.Forms.Label();
+            this.bt_ConnectBlue = new System.Windows.Forms.Button();
+            this.bt_ConnectRed = new System.Windows.Forms.Button();
             this.bt_OK = new System.Windows.Forms.Button();
             this.bt_Cancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -78,16 +112,38 @@ namespace ZALVETIA.Rescue
             this.lb_Red.Location = new System.Drawing.Point(24, 52);
             this.lb_Red.Name = "lb_Red";
             this.lb_Red.Size = new System.Drawing.Size(372, 24);
-            this.lb_Red.TabIndex = 1;
+            this.lb_Red.TabIndex = 2;
             this.lb_Red.Text = "Red robot";
+            this.bt_ConnectBlue.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(48)))), ((int)(((byte)(48)))), ((int)(((byte)(48)))));
+            this.bt_ConnectBlue.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.bt_ConnectBlue.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.bt_ConnectBlue.ForeColor = System.Drawing.Color.White;
+            this.bt_ConnectBlue.Location = new System.Drawing.Point(408, 18);
+            this.bt_ConnectBlue.Name = "bt_ConnectBlue";
+            this.bt_ConnectBlue.Size = new System.Drawing.Size(98, 28);
+            this.bt_ConnectBlue.TabIndex = 1;
+            this.bt_ConnectBlue.Text = "Connect";
+            this.bt_ConnectBlue.UseVisualStyleBackColor = false;
+            this.bt_ConnectBlue.Click += new System.EventHandler(this.bt_ConnectBlue_Click);
+            this.bt_ConnectRed.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(48)))), ((int)(((byte)(48)))), ((int)(((byte)(48)))));
+            this.bt_ConnectRed.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.bt_ConnectRed.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.bt_ConnectRed.ForeColor = System.Drawing.Color.White;
+            this.bt_ConnectRed.Location = new System.Drawing.Point(408, 50);
+            this.bt_ConnectRed.Name = "bt_ConnectRed";
+            this.bt_ConnectRed.Size = new System.Drawing.Size(98, 28);
+            this.bt_ConnectRed.TabIndex = 3;
+            this.bt_ConnectRed.Text = "Connect";
+            this.bt_ConnectRed.UseVisualStyleBackColor = false;
+            this.bt_ConnectRed.Click += new System.EventHandler(this.bt_ConnectRed_Click);
             this.bt_OK.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(48)))), ((int)(((byte)(48)))), ((int)(((byte)(48)))));
             this.bt_OK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.bt_OK.Font = new System.Drawing.Font("Segoe UI", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bt_OK.ForeColor = System.Drawing.Color.White;
-            this.bt_OK.Location = new System.Drawing.Point(164, 96);
+            this.bt_OK.Location = new System.Drawing.Point(274, 96);
             this.bt_OK.Name = "bt_OK";
             this.bt_OK.Size = new System.Drawing.Size(110, 36);
-            this.bt_OK.TabIndex = 2;
+            this.bt_OK.TabIndex = 4;
             this.bt_OK.Text = "OK";
             this.bt_OK.UseVisualStyleBackColor = false;
             this.bt_OK.Click += new System.EventHandler(this.bt_OK_Click);
@@ -95,10 +151,10 @@ namespace ZALVETIA.Rescue
             this.bt_Cancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.bt_Cancel.Font = new System.Drawing.Font("Segoe UI", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bt_Cancel.ForeColor = System.Drawing.Color.White;
-            this.bt_Cancel.Location = new System.Drawing.Point(286, 96);
+            this.bt_Cancel.Location = new System.Drawing.Point(396, 96);
             this.bt_Cancel.Name = "bt_Cancel";
             this.bt_Cancel.Size = new System.Drawing.Size(110, 36);
-            this.bt_Cancel.TabIndex = 3;
+            this.bt_Cancel.TabIndex = 5;
             this.bt_Cancel.Text = "Cancel";
             this.bt_Cancel.UseVisualStyleBackColor = false;
             this.bt_Cancel.Click += new System.EventHandler(this.bt_Cancel_Click);
@@ -106,10 +162,12 @@ namespace ZALVETIA.Rescue
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(16)))), ((int)(((byte)(16)))), ((int)(((byte)(16)))));
             this.CancelButton = this.bt_Cancel;
-            this.ClientSize = new System.Drawing.Size(420, 152);
+            this.ClientSize = new System.Drawing.Size(530, 152);
             this.Controls.Add(this.bt_Cancel);
             this.Controls.Add(this.bt_OK);
+            this.Controls.Add(this.bt_ConnectRed);
             this.Controls.Add(this.lb_Red);
+            this.Controls.Add(this.bt_ConnectBlue);
             this.Controls.Add(this.lb_Blue);
             this.ForeColor = System.Drawing.Color.White;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

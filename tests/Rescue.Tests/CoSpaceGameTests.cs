@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
 using CS.Base.Doc;
 using CS.Device;
 using ZALVETIA.Rescue.Lib;
@@ -29,6 +31,22 @@ namespace ZALVETIA.Rescue.Tests
                 form.BeginInvoke(click);
         }
 
+        static void Connect(string button, string port, WheelBot_Real robot)
+        {
+            Ui.Answer("RealbotConfigForm", f => Ui.Field<Button>(f, button).PerformClick()).Wait();
+            Ui.Answer("AddRealRobotForm", f =>
+            {
+                Ui.Field<ComboBox>(f, "cb_Port").SelectedItem = port;
+                Ui.Field<Button>(f, "bt_OK").PerformClick();
+            }).Wait();
+            Assert.True(Ui.Until(() => robot.bConnected));
+        }
+
+        static bool Listed(string port)
+        {
+            return ComPortInfo.GetUSBComPort().Any(p => p.PortName == port);
+        }
+
         static void AssertStartSpeedStop(List<string> log)
         {
             lock (log)
@@ -52,10 +70,11 @@ namespace ZALVETIA.Rescue.Tests
             Process red = RealRobotTests.PlugRobot(RedPort, "200", redLog);
             try
             {
-                Assert.True(AllEntities.Real_Blue.Connect(new ComPortPara { PortName = BluePort }, 1));
-                Assert.True(AllEntities.Real_Red.Connect(new ComPortPara { PortName = RedPort }, 2));
+                Assert.True(Ui.Until(() => Listed(BluePort) && Listed(RedPort)));
                 Click("lb_GameCoSpace_Click", true);
                 Click("pB_GamePlay_Click", false);
+                Connect("bt_ConnectBlue", BluePort, AllEntities.Real_Blue);
+                Connect("bt_ConnectRed", RedPort, AllEntities.Real_Red);
                 Ui.Answer("RealbotConfigForm", "OK").Wait();
                 Assert.True(Ui.Until(() => GameInfo.game_state == GameState.World2));
                 int score = GameInfo.BlueTeam.Score;
@@ -77,8 +96,29 @@ namespace ZALVETIA.Rescue.Tests
             {
                 RealRobotTests.Unplug(blue);
                 RealRobotTests.Unplug(red);
+                Assert.True(Ui.Until(() => !Listed(BluePort) && !Listed(RedPort)));
                 RscSYS.curPltfm.bSuperTeam = false;
                 RscSYS.bRegRCJ = false;
+                Click("lb_GameVirtual_Click", true);
+            }
+        }
+
+        [Fact]
+        public void Unregistered_the_real_robots_dialog_connects_no_robot()
+        {
+            try
+            {
+                Click("lb_GameCoSpace_Click", true);
+                Click("pB_GamePlay_Click", false);
+                Ui.Answer("RealbotConfigForm", f => Ui.Field<Button>(f, "bt_ConnectBlue").PerformClick()).Wait();
+                Ui.Answer("MessageBoxForm", "OK").Wait();
+                Ui.Answer("RealbotConfigForm", "Cancel").Wait();
+                form.Invoke(new Action(() => { }));
+                Assert.False(AllEntities.Real_Blue.bConnected);
+                Assert.NotEqual(GameState.World2, GameInfo.game_state);
+            }
+            finally
+            {
                 Click("lb_GameVirtual_Click", true);
             }
         }

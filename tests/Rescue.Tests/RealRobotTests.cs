@@ -13,7 +13,7 @@ namespace ZALVETIA.Rescue.Tests
 {
     public class RealRobotTests
     {
-        static readonly string PortName = ConfigurationManager.AppSettings["ExtraComPorts"];
+        static readonly string PortName = ConfigurationManager.AppSettings["ExtraComPorts"].Split(';')[0];
         static readonly ComPortPara Port = new ComPortPara { PortName = PortName };
 
         internal static Process Plug(string port, string command, List<string> log = null)
