@@ -874,6 +874,11 @@ namespace ZALVETIA.Rescue.Lib
                 {
                     count = 0;
                 }
+                catch (ArgumentNullException)
+                {
+                    // Mono's FileStream, closed by Close() while this read waits, fails so once data arrives.
+                    count = 0;
+                }
                 if (count <= 0)
                 {
                     break;

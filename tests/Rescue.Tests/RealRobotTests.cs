@@ -81,6 +81,29 @@ namespace ZALVETIA.Rescue.Tests
         }
 
         [Fact]
+        public void A_robot_closed_while_it_sends_data_ends_its_reader_without_an_error()
+        {
+            object error = null;
+            UnhandledExceptionEventHandler record = (sender, e) => error = e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += record;
+            Process socat = PlugRobot(PortName, "200");
+            try
+            {
+                WheelBot_Real robot = new WheelBot_Real("Real Blue", 0);
+                Assert.True(robot.Connect(Port, 1));
+                Assert.True(Until(() => { int[] v; return robot.GetData(out v); }));
+                robot.Close();
+                Thread.Sleep(500);
+                Assert.Null(error);
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.UnhandledException -= record;
+                Unplug(socat);
+            }
+        }
+
+        [Fact]
         public void A_port_without_a_robot_is_refused()
         {
             WheelBot_Real robot = new WheelBot_Real("Real Blue", 0);
