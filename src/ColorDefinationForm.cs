@@ -94,9 +94,15 @@ namespace ZALVETIA.Rescue
                 label_G.Text = "S";
                 label_B.Text = "L";
             }
-            // The channel labels follow the colour space even when nothing is selected. Values are
-            // copied into a range only when one is selected.
-            if (curColor == null) return;
+            // The channel labels, the robot's colour space and its lookup table follow the radio
+            // buttons even when nothing is selected. Values are copied into a range only when one
+            // is selected.
+            rob.ImageProc.bRGBColorSpace = radio_RGB.Checked;
+            if (curColor == null)
+            {
+                rob.ImageProc.InitLookupTable();
+                return;
+            }
             curColor.Name = textBox_Name.Text;
             curColor.Min1 = (int)nUD_Min1.Value;
             curColor.Min2 = (int)nUD_Min2.Value;
@@ -109,7 +115,6 @@ namespace ZALVETIA.Rescue
 
             // The lookup table is rebuilt after every edit so the image processing uses the new
             // limits right away.
-            rob.ImageProc.bRGBColorSpace = radio_RGB.Checked;
             rob.ImageProc.InitLookupTable();
         }
 
@@ -166,7 +171,6 @@ namespace ZALVETIA.Rescue
 
         private void ColorDefinationForm_Load(object sender, EventArgs e)
         {
-            foreach (ColorRange c in rob.ImageProc.colors) colors.Add(c.Clone());
             pB_SimuImage.Size = new System.Drawing.Size(320, 240);
         }
 
@@ -318,18 +322,19 @@ namespace ZALVETIA.Rescue
             // limit 319-16=303 makes the window cover columns 303..318.
             x = x > (320 - 1) - 16 ? (320 - 1) - 16 : x < 0 ? 0 : x;
             y = y > (240 - 1) - 16 ? (240 - 1) - 16 : y < 0 ? 0 : y;
+            if (pictureBox2.BackgroundImage != null) pictureBox2.BackgroundImage.Dispose();
             pictureBox2.BackgroundImage = BMPCopy((Bitmap)(pB_SimuImage.BackgroundImage), new Rectangle(x, y, 16, 16));
         }
 
         private void pictureBox2_MouseMove(object sender, MouseEventArgs e)
         {
             if (pictureBox2.BackgroundImage == null) return;
-            int x = e.X > (128 - 1) ? (128 - 1) : e.X < 0 ? 0 : e.X;
-            int y = e.Y > (128 - 1) ? (128 - 1) : e.Y < 0 ? 0 : e.Y;
-            // The 16x16 crop is read as a 128x128 area, so each source pixel covers 8x8 mouse
-            // pixels. Dividing by 8 maps 0..127 to cells 0..15.
-            x = x / 8;
-            y = y / 8;
+            int x = e.X > (pictureBox2.ClientSize.Width - 1) ? (pictureBox2.ClientSize.Width - 1) : e.X < 0 ? 0 : e.X;
+            int y = e.Y > (pictureBox2.ClientSize.Height - 1) ? (pictureBox2.ClientSize.Height - 1) : e.Y < 0 ? 0 : e.Y;
+            // The 16x16 crop is stretched over the whole box, so the mouse position is scaled by
+            // 16 over the box's size to find its cell 0..15.
+            x = x * 16 / pictureBox2.ClientSize.Width;
+            y = y * 16 / pictureBox2.ClientSize.Height;
             Bitmap imageBitmp = (Bitmap)(pictureBox2.BackgroundImage);
             Color c = imageBitmp.GetPixel(x, y);
             int h = 0, s = 0, l = 0;
@@ -341,13 +346,17 @@ namespace ZALVETIA.Rescue
 
         private void bt_Cancel_Click(object sender, EventArgs e)
         {
-            if (RscSYS.Show("Quit without save changes?", "不保存退出？", RscSYS.Get("Confirm", "确认"), MessageBoxButtons.YesNo) != DialogResult.Yes)
+            if (RscSYS.Show("Quit without save changes?", "不保存退出？", RscSYS.Get("Confirm", "确认"), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                foreach (ColorRange c in colors.ToArray())
+                rob.ImageProc.colors.Clear();
+                list_Colors.Items.Clear();
+                foreach (ColorRange c in colors)
                 {
-                    colors.Add(c.Clone());
+                    rob.ImageProc.colors.Add(c);
                     list_Colors.Items.Add(c);
                 }
+                rob.ImageProc.InitLookupTable();
+                Close();
             }
         }
 
@@ -868,7 +877,7 @@ namespace ZALVETIA.Rescue
             this.nUD_Max_A.Location = new System.Drawing.Point(353, 573);
             this.nUD_Max_A.Margin = new System.Windows.Forms.Padding(4);
             this.nUD_Max_A.Maximum = new decimal(new int[] {
-            255,
+            1000,
             0,
             0,
             0});

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using CS.Math3D;
 using CS.Base.Doc;
 using ZALVETIA.Rescue.Lib;
@@ -88,18 +89,52 @@ namespace ZALVETIA.Rescue.Tests
         }
 
         [Fact]
-        public void Cancel_answered_No_keeps_the_colour_definition_open()
+        public void The_colour_definition_follows_colour_space_area_and_zoom_and_Cancel_restores_the_ranges()
         {
             DIY_WheelWithArm_RobotEntity robot = new DIY_WheelWithArm_RobotEntity();
             robot.Create(CSF.Get(CSFolder.CLR_FieldPack) + @"robot\CsBot.obj", "T_" + Guid.NewGuid().ToString("N"), new Vector3(), new Vector3());
             robot.ImageProc.colors.Add(new ColorRange("Red", 0, 0, 0, 255, 0, 0));
             ColorDefinationForm form = new ColorDefinationForm(robot);
             form.Show();
-            Task no = Ui.Answer("MessageBoxForm", "No");
-            Ui.Call(form, "bt_Cancel_Click", null, EventArgs.Empty);
-            no.Wait();
-            Assert.True(form.Visible);
-            form.Dispose();
+            try
+            {
+                Ui.Field<RadioButton>(form, "radio_HSL").Checked = true;
+                Assert.False(robot.ImageProc.bRGBColorSpace);
+
+                Ui.Field<NumericUpDown>(form, "nUD_Min_A").Value = 500;
+                Assert.Equal(500, Ui.Field<NumericUpDown>(form, "nUD_Max_A").Value);
+
+                PictureBox zoom = Ui.Field<PictureBox>(form, "pictureBox2");
+                Bitmap cells = new Bitmap(16, 16);
+                for (int x = 0; x < 16; x++)
+                    for (int y = 0; y < 16; y++)
+                        cells.SetPixel(x, y, Color.FromArgb(x * 16, y * 16, 0));
+                zoom.BackgroundImage = cells;
+                Ui.Call(form, "pictureBox2_MouseMove", zoom, new MouseEventArgs(MouseButtons.None, 0, 133, 44, 0));
+                Assert.Equal("RGB -- R:192, G:64, B:0", Ui.Field<Label>(form, "label_RGB").Text);
+
+                Ui.Field<ListBox>(form, "list_Colors").SelectedIndex = 0;
+                Ui.Field<NumericUpDown>(form, "nUD_Max1").Value = 100;
+                Ui.Call(form, "bt_Add_Color_Click", null, EventArgs.Empty);
+                Task no = Ui.Answer("MessageBoxForm", "No");
+                Ui.Call(form, "bt_Cancel_Click", null, EventArgs.Empty);
+                no.Wait();
+                Assert.True(form.Visible);
+                Assert.Equal(2, robot.ImageProc.colors.Count);
+                Assert.Equal(100, robot.ImageProc.colors[0].Max1);
+
+                Task yes = Ui.Answer("MessageBoxForm", "Yes");
+                Ui.Call(form, "bt_Cancel_Click", null, EventArgs.Empty);
+                yes.Wait();
+                Assert.False(form.Visible);
+                Assert.Single(robot.ImageProc.colors);
+                Assert.Equal("Red", robot.ImageProc.colors[0].Name);
+                Assert.Equal(255, robot.ImageProc.colors[0].Max1);
+            }
+            finally
+            {
+                form.Dispose();
+            }
         }
 
         [Fact]
