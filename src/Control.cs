@@ -248,7 +248,7 @@ namespace ZALVETIA.Rescue
             eop.ObjFile = this._ObjFile;
             // A new MyVector6 keeps the clone from sharing a pose with the source.
             eop.Pose = new MyVector6( this._Pose.X, this._Pose.Y, this._Pose.Z, this._Pose.rX, this._Pose.rY, this._Pose.rZ );
-            // bTransparent is not copied, so every clone starts opaque.
+            eop.bTransparent = this._bTransparent;
             eop.MyID = this._MyID;
             return eop;
         }

@@ -112,6 +112,7 @@ namespace ZALVETIA.Rescue
                 }
                 else
                 {
+                    GemSeq = "RGB";
                     if (robID == RobotID.Blue1)
                     {
                         return new LoadGem( GemType.GREENSUPERGEM, 90, 0 );

@@ -319,10 +319,6 @@ namespace ZALVETIA.Rescue {
                         AllEntities.Real_Red.SetSpeed(0, 0);
                         AllEntities.Virtual_Red.SetSpeed(0, 0, false);
                     }
-                    else {
-                        AllEntities.Virtual_Red.ExeAI(elapse_time, 0, 1);
-                        GameInfo.RedTeam.RobA.bInGame = true;
-                    }
                 }
             }
         }

@@ -114,9 +114,8 @@ namespace ZALVETIA.Rescue
             string sSeconds = "";
             if (remaing_time.TotalSeconds > 0)
             {
-                // A single "0" is prefixed to the minutes, so this assumes fewer than 10 minutes
-                // remain; 12 minutes would show as "012:".
-                sSeconds = "0" + remaing_time.Minutes.ToString() + ":";
+                // The minutes take at least two digits: 8 minutes show as "08:", 12 as "12:".
+                sSeconds = remaing_time.Minutes.ToString("00") + ":";
                 if (remaing_time.Seconds<10)
                     sSeconds += "0";
                 sSeconds += remaing_time.Seconds.ToString() + "\n";
@@ -448,7 +447,9 @@ namespace ZALVETIA.Rescue
             {
                 g.DrawArc(System.Drawing.Pens.Silver, bmpWidth / 2 + x1, 0, -2 * x1, bmpHeight, 90, 180);
             }
+            g.Dispose();
 
+            if (picJoystick.BackgroundImage != null) picJoystick.BackgroundImage.Dispose();
             picJoystick.BackgroundImage = bmp;
 
         }
@@ -564,8 +565,10 @@ namespace ZALVETIA.Rescue
         public void Release()
         {
             AI_UDPServer.Close();
-            AllEntities.Real_Blue.Close();
-            AllEntities.Real_Red.Close();
+            if (AllEntities.Real_Blue != null)
+                AllEntities.Real_Blue.Close();
+            if (AllEntities.Real_Red != null)
+                AllEntities.Real_Red.Close();
         }
 
         private void RCJ_ControlForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -609,11 +612,13 @@ namespace ZALVETIA.Rescue
                 {
                     // In a CoSpace game, cancelling the real robot configuration aborts the start
                     // before any log or state change.
-                    RealbotConfigForm RobotConfigfrm = new RealbotConfigForm();
-                    RobotConfigfrm.ShowDialog();
-                    if (RobotConfigfrm.DialogResult == DialogResult.Cancel)
+                    using (RealbotConfigForm RobotConfigfrm = new RealbotConfigForm())
                     {
-                        return;
+                        RobotConfigfrm.ShowDialog();
+                        if (RobotConfigfrm.DialogResult == DialogResult.Cancel)
+                        {
+                            return;
+                        }
                     }
 
 

@@ -137,46 +137,48 @@ namespace ZALVETIA.Rescue
                         CSRS_Help.UpdateMapPara(mp);
                     }
 
-                    SaveFileDialog sfdMapPara;
-                    sfdMapPara = new SaveFileDialog();
-                    sfdMapPara.AddExtension = true;
-                    sfdMapPara.Filter = GP_SYS.Get("CoSpace Enviroment Parameters ", "CoSpace Enviroment Parameters") + "(*.cse)|*.cse";
-                    sfdMapPara.Title = GP_SYS.Get("Save CoSpace Enviroment Parameters", "Save CoSpace Enviroment Parameters");
-                    sfdMapPara.RestoreDirectory = true;
-                    sfdMapPara.AddExtension = true;
-                    sfdMapPara.InitialDirectory = CSF.Get(CSFolder.Rsc_Map);
-                    // The overhead view has already been applied above, so cancelling only skips
-                    // writing the file.
-                    if (sfdMapPara.ShowDialog() != DialogResult.OK) return;
-                    string sp_MAPPARA;
-                    sp_MAPPARA = Archive.GetMap();
-                    // The map string is prepared with the length 8 before it is passed to SaveObj.
-                    Archive.InitString(ref sp_MAPPARA, 8);
-                    Archive.SaveObj(mp, mp.GetType(), sfdMapPara.FileName, sp_MAPPARA);
+                    using (SaveFileDialog sfdMapPara = new SaveFileDialog())
+                    {
+                        sfdMapPara.AddExtension = true;
+                        sfdMapPara.Filter = GP_SYS.Get("CoSpace Enviroment Parameters ", "CoSpace Enviroment Parameters") + "(*.cse)|*.cse";
+                        sfdMapPara.Title = GP_SYS.Get("Save CoSpace Enviroment Parameters", "Save CoSpace Enviroment Parameters");
+                        sfdMapPara.RestoreDirectory = true;
+                        sfdMapPara.AddExtension = true;
+                        sfdMapPara.InitialDirectory = CSF.Get(CSFolder.Rsc_Map);
+                        // The overhead view has already been applied above, so cancelling only skips
+                        // writing the file.
+                        if (sfdMapPara.ShowDialog() != DialogResult.OK) return;
+                        string sp_MAPPARA;
+                        sp_MAPPARA = Archive.GetMap();
+                        // The map string is prepared with the length 8 before it is passed to SaveObj.
+                        Archive.InitString(ref sp_MAPPARA, 8);
+                        Archive.SaveObj(mp, mp.GetType(), sfdMapPara.FileName, sp_MAPPARA);
+                    }
                 }
                 if (Control.ModifierKeys == Keys.Control && e.KeyCode == Keys.W)
                 {
                     if (!File.Exists(CSF.Get(CSFolder.Cfg) + "CLROverheadCam.txt")) return;
 
-                    SaveFileDialog sfdMapPara;
-                    sfdMapPara = new SaveFileDialog();
-                    MapPara mp = CSRS_Help.GetMapPara();
-                    // Besides the map parameters, this snapshot stores the main camera window and
-                    // both virtual robots' parameters.
-                    mp.MCWPara = CSRS_Help.GetMainCamWindowPara();
-                    mp.BlueBotPara = AllEntities.Virtual_Blue.GetBotPara();
-                    mp.RedBotPara = AllEntities.Virtual_Red.GetBotPara();
-                    sfdMapPara.AddExtension = true;
-                    sfdMapPara.Filter = GP_SYS.Get("CoSpace Enviroment Parameters ", "CoSpace Enviroment Parameters") + "(*.cse)|*.cse";
-                    sfdMapPara.Title = GP_SYS.Get("Save CoSpace Enviroment Parameters", "Save CoSpace Enviroment Parameters");
-                    sfdMapPara.RestoreDirectory = true;
-                    sfdMapPara.AddExtension = true;
-                    sfdMapPara.InitialDirectory = CSF.Get(CSFolder.Rsc_Map);
-                    if (sfdMapPara.ShowDialog() != DialogResult.OK) return;
-                    string sp_MAPPARA;
-                    sp_MAPPARA = Archive.GetMap();
-                    Archive.InitString(ref sp_MAPPARA, 8);
-                    Archive.SaveObj(mp, mp.GetType(), sfdMapPara.FileName, sp_MAPPARA);
+                    using (SaveFileDialog sfdMapPara = new SaveFileDialog())
+                    {
+                        MapPara mp = CSRS_Help.GetMapPara();
+                        // Besides the map parameters, this snapshot stores the main camera window and
+                        // both virtual robots' parameters.
+                        mp.MCWPara = CSRS_Help.GetMainCamWindowPara();
+                        mp.BlueBotPara = AllEntities.Virtual_Blue.GetBotPara();
+                        mp.RedBotPara = AllEntities.Virtual_Red.GetBotPara();
+                        sfdMapPara.AddExtension = true;
+                        sfdMapPara.Filter = GP_SYS.Get("CoSpace Enviroment Parameters ", "CoSpace Enviroment Parameters") + "(*.cse)|*.cse";
+                        sfdMapPara.Title = GP_SYS.Get("Save CoSpace Enviroment Parameters", "Save CoSpace Enviroment Parameters");
+                        sfdMapPara.RestoreDirectory = true;
+                        sfdMapPara.AddExtension = true;
+                        sfdMapPara.InitialDirectory = CSF.Get(CSFolder.Rsc_Map);
+                        if (sfdMapPara.ShowDialog() != DialogResult.OK) return;
+                        string sp_MAPPARA;
+                        sp_MAPPARA = Archive.GetMap();
+                        Archive.InitString(ref sp_MAPPARA, 8);
+                        Archive.SaveObj(mp, mp.GetType(), sfdMapPara.FileName, sp_MAPPARA);
+                    }
                 }
                 //Convenient for debug
                 if (Control.ModifierKeys == Keys.Shift && e.KeyCode == Keys.Y)
@@ -453,13 +455,17 @@ namespace ZALVETIA.Rescue
                     fRat = (fRat > 1f) ? 1f : fRat;
 
                     if (sensor.bSteadyColor)
-                        e.Graphics.FillRectangle(new SolidBrush(sensor.FillColor), new Rectangle(sensor.BarPos, new Size((int)(BARLENGTH * fRat), 7)));
+                    {
+                        using (SolidBrush fill = new SolidBrush(sensor.FillColor))
+                            e.Graphics.FillRectangle(fill, new Rectangle(sensor.BarPos, new Size((int)(BARLENGTH * fRat), 7)));
+                    }
                     else
                     {
                         // In fading mode the fill colour is darkened in proportion to the ratio. A
                         // ratio of 0 gives black, and a ratio of 1 gives the full FillColor.
                         Color fillcolor = Color.FromArgb((int)(sensor.FillColor.R * fRat), (int)(sensor.FillColor.G * fRat), (int)(sensor.FillColor.B * fRat));
-                        e.Graphics.FillRectangle(new SolidBrush(fillcolor), new Rectangle(sensor.BarPos, new Size((int)(BARLENGTH * fRat), 7)));
+                        using (SolidBrush fill = new SolidBrush(fillcolor))
+                            e.Graphics.FillRectangle(fill, new Rectangle(sensor.BarPos, new Size((int)(BARLENGTH * fRat), 7)));
                     }
                     // Shifts the number 4 px left for each digit so longer values stay clear of
                     // the bar. "7" starts at +56 and "100" starts at +48, both 5 px above the bar.
@@ -467,6 +473,7 @@ namespace ZALVETIA.Rescue
 
                 }
             }
+            sensorFont.Dispose();
         }
         #endregion Sensor Panel
 
@@ -539,12 +546,14 @@ namespace ZALVETIA.Rescue
         {
             // A null robot cannot be connected.
             if (robot == null) return false;
-            AddRealRobotForm ARRform = new AddRealRobotForm(robot.nickname, robot.MyID);
-            if (ARRform.ShowDialog() != DialogResult.OK) return false;
-            // Only a successful connect counts. A cancelled dialog or a failed connect leaves the
-            // robot unselected.
-            if (!robot.Connect(ARRform.PortPara, ARRform.RobotID)) return false;
-            return true;
+            using (AddRealRobotForm ARRform = new AddRealRobotForm(robot.nickname, robot.MyID))
+            {
+                if (ARRform.ShowDialog() != DialogResult.OK) return false;
+                // Only a successful connect counts. A cancelled dialog or a failed connect leaves
+                // the robot unselected.
+                if (!robot.Connect(ARRform.PortPara, ARRform.RobotID)) return false;
+                return true;
+            }
         }
 
         /// <summary>
@@ -738,10 +747,11 @@ namespace ZALVETIA.Rescue
             {
                 _cameraImage = value;
                 // The old background is held so it can be disposed only after the new image is
-                // shown. Disposing it first would leave the box pointing at a disposed image.
+                // shown. Disposing it first would leave the box pointing at a disposed image. The
+                // shared field maps are shown again later, so they are never disposed here.
                 Image titleIm = PB_FieldMap.BackgroundImage;
                 PB_FieldMap.BackgroundImage = value;
-                if (titleIm != null)
+                if (titleIm != null && titleIm != AllEntities.FieldMap1 && titleIm != AllEntities.FieldMap2)
                 {
                     titleIm.Dispose(); //释放原图像
                 }

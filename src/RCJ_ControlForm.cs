@@ -107,19 +107,23 @@ namespace ZALVETIA.Rescue
         {
             try
             {
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
-                p.StartInfo.FileName = Application;
-                p.StartInfo.Arguments = Argument;
-                p.StartInfo.UseShellExecute = false;
-                p.StartInfo.RedirectStandardOutput = true;
-                p.StartInfo.RedirectStandardError = true;
-                p.StartInfo.WorkingDirectory = WorkingDirectory;
-                p.Start();
-                // Standard error is read to the end before standard output. The returned text is
-                // error output followed by normal output.
-                string output = p.StandardError.ReadToEnd() + p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
+                using (System.Diagnostics.Process p = new System.Diagnostics.Process())
+                {
+                    p.StartInfo.FileName = Application;
+                    p.StartInfo.Arguments = Argument;
+                    p.StartInfo.UseShellExecute = false;
+                    p.StartInfo.RedirectStandardOutput = true;
+                    p.StartInfo.RedirectStandardError = true;
+                    p.StartInfo.WorkingDirectory = WorkingDirectory;
+                    p.Start();
+                    // Standard error is read in the background while standard output is read, so
+                    // neither pipe can fill and block the child. The returned text is error output
+                    // followed by normal output.
+                    System.Threading.Tasks.Task<string> error = p.StandardError.ReadToEndAsync();
+                    string output = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    return error.Result + output;
+                }
 
             }
             catch (Exception ee)
@@ -395,6 +399,7 @@ namespace ZALVETIA.Rescue
             scoreForm.Show();
 
             System.Threading.Thread thc = new System.Threading.Thread(UpdateComInfo);
+            thc.IsBackground = true;
             thc.Start();
             AllEntities.Virtual_Blue.SetOpponentRob(AllEntities.Virtual_Red);
             AllEntities.Virtual_Red.SetOpponentRob(AllEntities.Virtual_Blue);

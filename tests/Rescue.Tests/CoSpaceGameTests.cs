@@ -77,6 +77,8 @@ namespace ZALVETIA.Rescue.Tests
                 Connect("bt_ConnectRed", RedPort, AllEntities.Real_Red);
                 Ui.Answer("RealbotConfigForm", "OK").Wait();
                 Assert.True(Ui.Until(() => GameInfo.game_state == GameState.World2));
+                Assert.True(Ui.Until(() => GameInfo.elapse_time.TotalSeconds >= 1));
+                Assert.False((bool)form.Invoke(new Func<bool>(() => GameInfo.RedTeam.RobA.bInGame)));
                 int score = GameInfo.BlueTeam.Score;
                 form.Invoke(new Action(() => GameInfo.GameStart_time = DateTime.Now.AddMinutes(GameInfo.CompetitionDuration_CS_Diff - GameInfo.CompetitionDuration_CS)));
                 Assert.True(Ui.Until(() => GameInfo.BlueTeam.RobA.bTeleported && AllEntities.Virtual_Blue.Position.Z < 100));

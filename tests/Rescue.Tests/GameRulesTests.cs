@@ -58,6 +58,7 @@ namespace ZALVETIA.Rescue.Tests
             LoadGem blue = robot.GetSuperGem(RobotID.Blue1, out seq);
             Assert.Equal(GemType.Super_Copper, blue.type);
             Assert.Equal(90, blue.score);
+            Assert.Equal("RGB", seq);
             Assert.Equal(GemType.Super_Silver, robot.GetSuperGem(RobotID.Red1, out seq).type);
             foreach (GemType t in new[] { GemType.GREENGEM, GemType.BLUEGEM, GemType.Super_Diamond })
                 robot.LoadOneGem(10, t);
