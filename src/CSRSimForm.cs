@@ -139,9 +139,10 @@ namespace ZALVETIA.Rescue
                 process.CloseMainWindow();
 
                 // The simulator gets one second to close its main window. After that it is killed
-                // until HasExited reports true.
+                // once and waited for.
                 Thread.Sleep(1000);
-                while (!process.HasExited) process.Kill();
+                if (!process.HasExited) process.Kill();
+                process.WaitForExit();
               
                 // Only the copy that acquired the mutex may release it. ReleaseMutex on an unowned
                 // mutex throws, and it has to run on the thread that acquired it, which is the UI

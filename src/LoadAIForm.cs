@@ -58,15 +58,17 @@ namespace ZALVETIA.Rescue
         {
             // Opens in RoboLibRoot with the DLL filter selected. Cancelling the file dialog keeps
             // the current text.
-            OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            openFileDialog1.InitialDirectory = CSF.Get(CSFolder.RoboLibRoot);
-            openFileDialog1.Filter = "DLL File|*.dll|All Files|*.*";
-            openFileDialog1.RestoreDirectory = true;
-            openFileDialog1.Multiselect = false;
-            openFileDialog1.FilterIndex = 1;
-            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog openFileDialog1 = new OpenFileDialog())
             {
-                tb_VirtualGame.Text = openFileDialog1.FileName;
+                openFileDialog1.InitialDirectory = CSF.Get(CSFolder.RoboLibRoot);
+                openFileDialog1.Filter = "DLL File|*.dll|All Files|*.*";
+                openFileDialog1.RestoreDirectory = true;
+                openFileDialog1.Multiselect = false;
+                openFileDialog1.FilterIndex = 1;
+                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                {
+                    tb_VirtualGame.Text = openFileDialog1.FileName;
+                }
             }
         }
 

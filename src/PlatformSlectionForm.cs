@@ -51,14 +51,14 @@ namespace ZALVETIA.Rescue
         List<MsgForm.MSG_Item> MSGs = null;
         bool bHasNewMSG = false;
         /// <summary>
-        /// This only ever sets the flag. A true value from an earlier call stays true while MSGs is
-        /// non-null. IDs containing "EN" or "CN" count only when that language is active.
+        /// The flag is worked out again on each call, so it turns false once every message has been
+        /// read. IDs containing "EN" or "CN" count only when that language is active.
         /// </summary>
         void UpdateMSGStaus() 
         {
+            bHasNewMSG = false;
             if (MSGs == null)
             {
-                bHasNewMSG = false;
                 return;
             }
             foreach (MsgForm.MSG_Item msg in MSGs)
@@ -81,7 +81,9 @@ namespace ZALVETIA.Rescue
             try
             {
                 // Init_MSG calls this from a worker thread. Invoke blocks that thread and reruns
-                // the method on the UI thread, which owns bt_Message and the dialog.
+                // the method on the UI thread, which owns bt_Message and the dialog. Once the
+                // dialog is closed its handle is gone and there is nothing left to update.
+                if (!this.IsHandleCreated) return;
                 if (this.InvokeRequired)
                 {
                     Invoke(new MsgDelegate(StartMSG));
@@ -279,9 +281,9 @@ namespace ZALVETIA.Rescue
                     RscSYS.RSCMap map = null;
                     foreach (RscSYS.RSCMap item in ml.Maps)
                     {
-                        // The match is a case-insensitive substring test on the first map found.
-                        // For example, "m1" also matches "m10" if that map comes first.
-                        if (item.MapFile.ToLower().Contains(strs[0].ToLower()))
+                        // The match is case-insensitive on the map's whole file name, with or
+                        // without its folder and extension: "m1" matches "RWA\m1.CFA", not "m10".
+                        if (("\\" + item.MapFile + ".").ToLower().Contains("\\" + strs[0].ToLower() + "."))
                         {
                             map = item;
                             break;

@@ -105,7 +105,9 @@ namespace ZALVETIA.Rescue.Tests
                     list.Items[0].Selected = true;
                     Ui.Field<Button>(f, "bt_Open").PerformClick();
                 });
-                Ui.Call(new PlatformSlectionForm(), "Init_MSG");
+                PlatformSlectionForm form = new PlatformSlectionForm();
+                Ui.Call(form, "CreateHandle");
+                Ui.Call(form, "Init_MSG");
                 opened.Wait();
                 Assert.Equal(new[] { "EN-0103", "EN-0102", "EN-0101" }, listed);
                 List<MsgForm.MSG_Item> saved = (List<MsgForm.MSG_Item>)Archive.Load_XMLObj(file, typeof(List<MsgForm.MSG_Item>));
