@@ -71,7 +71,7 @@ namespace ZALVETIA.Rescue.Tests
                 Assert.Equal("(X:319, Y:0);", Ui.Field<Label>(form, "label_XY").Text);
                 Assert.Equal(Rgb(shown.GetPixel(319, 239)), rgb.Text);
                 Ui.Call(form, "pictureBox1_MouseClick", image, new MouseEventArgs(MouseButtons.Left, 1, 400, 300, 0));
-                Ui.Call(form, "pictureBox2_MouseMove", null, new MouseEventArgs(MouseButtons.None, 0, 127, 127, 0));
+                Ui.Call(form, "pictureBox2_MouseMove", null, new MouseEventArgs(MouseButtons.None, 0, 170, 157, 0));
                 Assert.Equal(Rgb(shown.GetPixel(318, 238)), rgb.Text);
             }
             finally
