@@ -542,7 +542,7 @@ namespace ZALVETIA.Rescue
         /// </summary>
         /// <param name="robot">the real robot</param>
         /// <returns>If success,return true</returns>
-        private bool ConectRealRobot(ref WheelBot_Real robot)
+        internal static bool ConectRealRobot(ref WheelBot_Real robot)
         {
             // A null robot cannot be connected.
             if (robot == null) return false;

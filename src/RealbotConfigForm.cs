@@ -34,9 +34,7 @@ namespace ZALVETIA.Rescue
                 MessageBox.Show("Please active your platfrom to enable this function");
                 return;
             }
-            AddRealRobotForm ARRform = new AddRealRobotForm(robot.nickname, robot.MyID);
-            if (ARRform.ShowDialog() == DialogResult.OK)
-                robot.Connect(ARRform.PortPara, ARRform.RobotID);
+            RCJ_ControlForm.ConectRealRobot(ref robot);
             UpdateStatus();
         }
 
