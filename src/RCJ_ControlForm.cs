@@ -30,17 +30,17 @@ namespace ZALVETIA.Rescue
             else if (AllEntities.SelectedRobot.GetType().ToString().Contains("WheelBot_Real"))
                 reif = ((WheelBot_Real)AllEntities.SelectedRobot).Get_RE_Interface();
             
-            // An unrecognised robot type keeps the empty interface from line 23 and ends up here
+            // An unrecognised robot type keeps the empty interface created above and ends up here
             // with nothing to show.
             if ((reif == null) || (reif.Components == null) || reif.Components.Count == 0)
                 return;
             //--------------------------------
             int cnt = 0;
             // Row height in pixels. The Junior 2018 platform uses 28 instead of 24.
-            int cmts = 24;
+            int rowHeight = 24;
             int posy = 10;
             if (RscSYS.curPltfm.AppID == RscSYS.RSCAppID.RCJ_Rescue_Junior_2018)
-                cmts = 28;
+                rowHeight = 28;
             // Only component values 25 through 52 count as sensors. Any that the robot lacks are
             // skipped without using up a row.
             for (int i = 25; i < 53; i++)
@@ -53,14 +53,14 @@ namespace ZALVETIA.Rescue
                     sdi.Img = new Bitmap(reCmp.PictureFile);
                 else
                     sdi.Img = RED_StateMachine.RED_StateMachineForm.GetComponentImage((int)reCmp.Component);
-                // Row position is posy + cnt * cmts. For example, with a row height of 24 the
+                // Row position is posy + cnt * rowHeight. For example, with a row height of 24 the
                 // third shown sensor (cnt 2) has its image at y 58 and its label and bar at y 62.
-                sdi.ImgPos = new Point(16, posy + cnt * cmts);
-                sdi.labelPos = new Point(48, posy + 4 + cnt * cmts);
+                sdi.ImgPos = new Point(16, posy + cnt * rowHeight);
+                sdi.labelPos = new Point(48, posy + 4 + cnt * rowHeight);
                 sdi.SensorName = reCmp.Name1;
                 sdi.Min = reCmp.Min;
                 sdi.Max = reCmp.Max;
-                sdi.BarPos = new Point(131, posy + 4 + cnt * cmts);
+                sdi.BarPos = new Point(131, posy + 4 + cnt * rowHeight);
                 sdi.DrawType = SensorDrawingType.ProgressBar;
                 if (RscSYS.curPltfm.AppID == RscSYS.RSCAppID.RCJ_Rescue_Junior_2018)
                 {
@@ -84,8 +84,7 @@ namespace ZALVETIA.Rescue
         #region Update InfoPanel of CompetitionPanel
         private void UpdateCompetitionPanelControls()
         {
-            GameState gs = GameInfo.game_state;
-            switch (gs)
+            switch (GameInfo.game_state)
             {
                 case GameState.Ready:
                     
@@ -138,7 +137,7 @@ namespace ZALVETIA.Rescue
         /// Empties the directory but keeps the directory itself. A missing directory is treated as
         /// already empty.
         /// </summary>
-        static private void DeleteDirectory(string target_dir)
+        static private void EmptyDirectory(string target_dir)
         {
             try
             {
@@ -193,7 +192,7 @@ namespace ZALVETIA.Rescue
             {
                 // Clearing first stops files left over from a previous map from mixing with the
                 // newly extracted ones.
-                DeleteDirectory(CSF.Get(CSFolder.CLR_FieldPack));
+                EmptyDirectory(CSF.Get(CSFolder.CLR_FieldPack));
                 CLR.Archive.UnZipFolder(MapLib_MapFile, CSF.Get(CSFolder.CLR_FieldPack), CLR.Archive.GetMap());
             }
             // Short pause between extracting the archive and reading the field description file
@@ -213,7 +212,7 @@ namespace ZALVETIA.Rescue
             //Selected only for field A 
             AllEntities.Field1.InitFieldMapInfo(Field_DesignDir + @"FieldA\ObjectBox.bmp", Field_DesignDir + @"FieldA\Trap.bmp", Field_DesignDir + @"FieldA\SpecialZone.bmp", Field_DesignDir + @"FieldA\SwampLand.bmp", Field_DesignDir + @"FieldA\Obstacle.bmp", null);
             // At this point All_AIGems holds only Field1's gems, because Field2's gems are loaded
-            // at line 208. The deactivation loop below relies on that order.
+            // below. The deactivation loop below relies on that order.
             LoadGems(AllEntities.Field1);
             // Platforms without a first world keep Field1 loaded but switch off its treasure field
             // and gems.
@@ -294,7 +293,7 @@ namespace ZALVETIA.Rescue
 
         /// <summary>
         /// Copying into a new Bitmap and disposing the original releases the file lock, so the file
-        /// can be deleted or rewritten later, for example by DeleteDirectory.
+        /// can be deleted or rewritten later, for example by EmptyDirectory.
         /// </summary>
         private System.Drawing.Bitmap LoadBitmapUnlocked(string file_name)
         {
@@ -398,9 +397,9 @@ namespace ZALVETIA.Rescue
             scoreForm = csrSimForm.Create_ScoreBoardForm();
             scoreForm.Show();
 
-            System.Threading.Thread thc = new System.Threading.Thread(UpdateComInfo);
-            thc.IsBackground = true;
-            thc.Start();
+            System.Threading.Thread comInfoThread = new System.Threading.Thread(UpdateComInfo);
+            comInfoThread.IsBackground = true;
+            comInfoThread.Start();
             AllEntities.Virtual_Blue.SetOpponentRob(AllEntities.Virtual_Red);
             AllEntities.Virtual_Red.SetOpponentRob(AllEntities.Virtual_Blue);
             // Environment objects are told about both virtual robots only after those robots have
@@ -463,15 +462,13 @@ namespace ZALVETIA.Rescue
             {
                 if (AllEntities.SelectedRobot.GetType() == AllEntities.Virtual_Blue.GetType())
                 {
-                    DIY_WheelWithArm_RobotEntity robot = (DIY_WheelWithArm_RobotEntity)AllEntities.SelectedRobot;
-                    UpdateSensorValueGUI_Virtual(robot);
+                    UpdateSensorValueGUI_Virtual((DIY_WheelWithArm_RobotEntity)AllEntities.SelectedRobot);
                 }
                 if (AllEntities.SelectedRobot.GetType().ToString().Contains("WheelBot_Real"))
                 {
                     // Real robots go through their own reader. The value array length must equal
                     // the panel's entry count, or the update is skipped.
-                    ZALVETIA.Rescue.Lib.WheelBot_Real robot = (ZALVETIA.Rescue.Lib.WheelBot_Real)AllEntities.SelectedRobot;
-                    UpdateSensorValueGUI_Real(robot, 1);
+                    UpdateSensorValueGUI_Real((ZALVETIA.Rescue.Lib.WheelBot_Real)AllEntities.SelectedRobot, 1);
                 }
             }
             pB_Sensors.Invalidate();
@@ -485,7 +482,6 @@ namespace ZALVETIA.Rescue
         private bool DoesRobotFindObject(Math3D.Vector3 left_CS, Math3D.Vector3 Right_CS, out AIGemInfo FoundObject)
         {
             FoundObject = new AIGemInfo();
-            DateTime dtt = DateTime.Now;
 
             Math3D.Vector3 left_V = new Math3D.Vector3(left_CS.X, 0, left_CS.Z);
            Math3D.Vector3 right_V = new Math3D.Vector3(Right_CS.X, 0, Right_CS.Z);
@@ -496,14 +492,14 @@ namespace ZALVETIA.Rescue
                 Math3D.Vector3 gem_potition = (gemInfo.gem).Position;
                 // Height is ignored so only horizontal distance counts.
                 gem_potition.Y = 0;
-                float l = Math3D.Vector3.Distance(right_V, gem_potition);
-                float r = Math3D.Vector3.Distance(left_V, gem_potition);
+                float distRight = Math3D.Vector3.Distance(right_V, gem_potition);
+                float dist = Math3D.Vector3.Distance(left_V, gem_potition);
                 // The smaller of the two distances is kept, so either side can pick up the gem.
-                r = r > l ? l : r;
-                if (min_d > r)
+                dist = dist > distRight ? distRight : dist;
+                if (min_d > dist)
                 {
                     FoundObject = gemInfo;
-                    min_d = r;
+                    min_d = dist;
                 }
             }
             //Found One
@@ -578,7 +574,6 @@ namespace ZALVETIA.Rescue
         {
             if (!GIR.bUnloadingGem)
                 return;
-              DateTime nn = DateTime.Now;
             // Within 6 seconds of the last replacement, unloading is cancelled and the robot
             // restarts its search.
             if ((DateTime.Now - GIR.LastReplace_Time).TotalSeconds < 6)
@@ -604,31 +599,31 @@ namespace ZALVETIA.Rescue
               Map.FieldObjectType objboxlt = curFld.IsInObjectBox(robot.Position.X + com_length1 - curFld.Position.X, robot.Position.Z + half_length1 - curFld.Position.Z);
              if (objboxrt == Map.FieldObjectType.UnLoadZone && objboxlt == Map.FieldObjectType.UnLoadZone && GIR.bUnloadingGem)
              {
-                string rtn = "";
-                    LoadGem sg = GIR.GetSuperGem(robID, out rtn);
+                string gemSeq = "";
+                    LoadGem sg = GIR.GetSuperGem(robID, out gemSeq);
                     int unload_score = GIR.GetTotalGemScore();
                     // The reward of a super gem formed from the load is added on top. The
-                    // scoreboard line at 529 shows only the plain gem score.
+                    // scoreboard line below shows only the plain gem score.
                     int total_unload = unload_score + sg.reward;
                     score += total_unload;
 
                     // Carried gems are cleared and the flag reset, so a deposit scores only once.
                     GIR.ClearOnBotGems();
                     GIR.bUnloadingGem = false;
-                    string robp = "Blue";
+                    string team = "Blue";
                     if (robID != RobotID.Blue1)
-                        robp = "Red";
-                    AddSBInfo(robID, "Deposited successfully  +" + unload_score.ToString(), robp + " team deposited sucessfully, add " + unload_score.ToString() + " points");
+                        team = "Red";
+                    AddSBInfo(robID, "Deposited successfully  +" + unload_score.ToString(), team + " team deposited sucessfully, add " + unload_score.ToString() + " points");
                     if (!bCountDown)
                         PlaySound("TreasureBox.wav");
-                    if (rtn.Length > 0 && sg.reward > 0)
-                        AddSBInfo(robID, rtn + " Deposited  +" + sg.reward.ToString(), robp + " team deposited " + rtn + ", add " + sg.reward.ToString() + " points");
+                    if (gemSeq.Length > 0 && sg.reward > 0)
+                        AddSBInfo(robID, gemSeq + " Deposited  +" + sg.reward.ToString(), team + " team deposited " + gemSeq + ", add " + sg.reward.ToString() + " points");
                     if (sg.score > 0)
                     {
                         // A super gem is placed on the field only when the load produced one with
                         // a positive score.
                         PlaceSuperGem(sg.type);
-                        AddSBInfo(robID, sg.type.ToString() + " created", robp + " team created a " + sg.type.ToString() + " object");
+                        AddSBInfo(robID, sg.type.ToString() + " created", team + " team created a " + sg.type.ToString() + " object");
                     }
             }
         }
@@ -665,11 +660,9 @@ namespace ZALVETIA.Rescue
         {
             FieldDesigner curFld = AllEntities.CurField;
             
-            // Left and right positions are used here the other way round from line 545. Because
-            // both must match, the result is the same.
-            Map.FieldObjectType ot_right = curFld.IsInObjectBox(robot.RulePos_Unload.Left_CS_Pos.X - curFld.Position.X,
+            Map.FieldObjectType ot_left = curFld.IsInObjectBox(robot.RulePos_Unload.Left_CS_Pos.X - curFld.Position.X,
                 robot.RulePos_Unload.Left_CS_Pos.Z - curFld.Position.Z);
-            Map.FieldObjectType ot_left = curFld.IsInObjectBox(robot.RulePos_Unload.Right_CS_Pos.X - curFld.Position.X,
+            Map.FieldObjectType ot_right = curFld.IsInObjectBox(robot.RulePos_Unload.Right_CS_Pos.X - curFld.Position.X,
                  robot.RulePos_Unload.Right_CS_Pos.Z - curFld.Position.Z);
            
             if (ot_right != ot_left || ot_right == Map.FieldObjectType.UnLoadZone)
