@@ -37,7 +37,7 @@ namespace ZALVETIA.Rescue
         int TimeIndexCM = 0;
         int[] iPlaceSuperGem = new int[2];
         DateTime curTime = DateTime.Now;
-        List<int> Dues = new List<int>();
+        List<int> tickIntervals = new List<int>();
         Vector3[,] HisPos = new Vector3[6, 5];
         Vector3[,] HisRot = new Vector3[6, 5];
         GameState cur_game_state = GameState.Ready;

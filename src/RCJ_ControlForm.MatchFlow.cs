@@ -15,10 +15,9 @@ namespace ZALVETIA.Rescue
     {
         private void MyUpdate_Tick(object sender, EventArgs e)
         {
-            // The interval between ticks is recorded before the loaded check, so Dues also
+            // The interval between ticks is recorded before the loaded check, so tickIntervals also
             // collects timings while still loading.
-            int DeltaT = (int)((DateTime.Now - curTime).TotalMilliseconds);
-            Dues.Add(DeltaT);
+            tickIntervals.Add((int)((DateTime.Now - curTime).TotalMilliseconds));
             curTime = DateTime.Now;
 
             if (!bLoaded)
@@ -47,10 +46,9 @@ namespace ZALVETIA.Rescue
             // polling off most ticks.
             if (tick_count % 10 == 0)
             {
-                int iRobotDetect = CsDevManager.DetectUnplug();
                 // A negative result means some robot was lost. Both real robots are dropped and
                 // control falls back to the virtual blue robot.
-                if (iRobotDetect < 0)//Some robot unplugged
+                if (CsDevManager.DetectUnplug() < 0)//Some robot unplugged
                 {
                     DisConectRealRobot(AllEntities.Real_Red);
                     DisConectRealRobot(AllEntities.Real_Blue);
@@ -165,16 +163,13 @@ namespace ZALVETIA.Rescue
 
             if (RobotDebugForm.IsHandleCreated && !RobotDebugForm.IsDisposed)
             {
-                string s = "";
                 if (RobotDebugForm.DebugRobot == 11)
                 {
-                    s = AllEntities.Virtual_Blue.GetDebugInfo();
-                    RobotDebugForm.UpdateDebugInfo(s, true);
+                    RobotDebugForm.UpdateDebugInfo(AllEntities.Virtual_Blue.GetDebugInfo(), true);
                 }
                 else if (RobotDebugForm.DebugRobot == 21)
                 {
-                    s = AllEntities.Virtual_Red.GetDebugInfo();
-                    RobotDebugForm.UpdateDebugInfo(s, false);
+                    RobotDebugForm.UpdateDebugInfo(AllEntities.Virtual_Red.GetDebugInfo(), false);
                 }
 
             }
@@ -354,7 +349,7 @@ namespace ZALVETIA.Rescue
 
             System.Drawing.Drawing2D.PathGradientBrush pgb = new System.Drawing.Drawing2D.PathGradientBrush(gp);
 
-            pgb.CenterPoint = new PointF((float)(bmpWidth / 3f), (float)(bmpHeight / 3f));
+            pgb.CenterPoint = new PointF(bmpWidth / 3f, bmpHeight / 3f);
 
             pgb.CenterColor = Color.White;
 
@@ -464,7 +459,7 @@ namespace ZALVETIA.Rescue
             if (AllEntities.SelectedRobot == null)
                 return;
             int vL, vR;
-            int zerV = 200;
+            int speedStep = 200;
             // A dead zone of ±160 on x lets the operator drive straight without turning by
             // accident.
             if (x > -160 && x < 160)
@@ -486,8 +481,8 @@ namespace ZALVETIA.Rescue
 
             // Integer division quantises each wheel to whole steps of 200. For example y = 1000
             // and x = 300 gives vL = 1300 / 200 = 6, which the clamp below cuts to 5.
-            vL = vL / zerV;
-            vR = vR / zerV;
+            vL = vL / speedStep;
+            vR = vR / speedStep;
 
             // The clamp to ±5 is needed because y + x can reach 2000, which gives 10 before
             // clamping.
@@ -669,8 +664,7 @@ namespace ZALVETIA.Rescue
         
         void AddSBInfo(RobotID rID, string sw_info, string sp_info)
         {
-            SBInfoItem SBI = new SBInfoItem(rID, sw_info);
-            SBInfoRec.Add(SBI);
+            SBInfoRec.Add(new SBInfoItem(rID, sw_info));
             Speaking(sp_info);
         }
 
@@ -793,9 +787,7 @@ namespace ZALVETIA.Rescue
 
         bool StopGame()
         {
-            string sTemp = "";
-            sTemp = "Stop?";
-            if (MessageBox.Show(sTemp, "Confirm", MessageBoxButtons.YesNo) == DialogResult.Yes)
+            if (MessageBox.Show("Stop?", "Confirm", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 StopRobot_and_EndGame();
                 Enter_Ready();
@@ -875,7 +867,7 @@ namespace ZALVETIA.Rescue
         void LoakAtField(int fid)
         {
             // A lift of 0.01 in Y is added to the start poses.
-            Vector3 AIStart = new Vector3(0, 0.01f, 0);
+            Vector3 startLift = new Vector3(0, 0.01f, 0);
 
             // Pose updates are switched off first; field 2 may turn them back on below, and field
             // 1 leaves them off.
@@ -897,8 +889,8 @@ namespace ZALVETIA.Rescue
 
                 AllEntities.Virtual_Blue.SetFieldOffset(vOffset);
                 AllEntities.Virtual_Red.SetFieldOffset(vOffset);
-                AllEntities.Virtual_Blue.SetPose(GameInfo.BlueTeam.RobA.PosInFld1 + AIStart, GameInfo.BlueTeam.RobA.RotInFld1);
-                AllEntities.Virtual_Red.SetPose(GameInfo.RedTeam.RobA.PosInFld1 + AIStart, GameInfo.RedTeam.RobA.RotInFld1);
+                AllEntities.Virtual_Blue.SetPose(GameInfo.BlueTeam.RobA.PosInFld1 + startLift, GameInfo.BlueTeam.RobA.RotInFld1);
+                AllEntities.Virtual_Red.SetPose(GameInfo.RedTeam.RobA.PosInFld1 + startLift, GameInfo.RedTeam.RobA.RotInFld1);
                 AllEntities.CurField = AllEntities.Field1;
 
 
@@ -914,8 +906,8 @@ namespace ZALVETIA.Rescue
                 vOffset = vOffset + new Vector3(cur_fld.Position.X, cur_fld.Position.Y, cur_fld.Position.Z);
                 AllEntities.Virtual_Blue.SetFieldOffset(vOffset);
                 AllEntities.Virtual_Red.SetFieldOffset(vOffset);
-                AllEntities.Virtual_Blue.SetPose(GameInfo.BlueTeam.RobA.PosInFld2 + AIStart, GameInfo.BlueTeam.RobA.RotInFld2);
-                AllEntities.Virtual_Red.SetPose(GameInfo.RedTeam.RobA.PosInFld2 + AIStart, GameInfo.RedTeam.RobA.RotInFld2);
+                AllEntities.Virtual_Blue.SetPose(GameInfo.BlueTeam.RobA.PosInFld2 + startLift, GameInfo.BlueTeam.RobA.RotInFld2);
+                AllEntities.Virtual_Red.SetPose(GameInfo.RedTeam.RobA.PosInFld2 + startLift, GameInfo.RedTeam.RobA.RotInFld2);
 
                 if (RscSYS.curPltfm.bHasCordinate)
                 {

@@ -31,20 +31,20 @@ namespace ZALVETIA.Rescue {
 
             float x1, x2, z1, z2; // rear, front
             // Each corner sits 0.066 from the robot centre, at +45 and -45 degrees from its Y
-            // rotation. For rotation 0, d = f = e ≈ 0.0467 and g ≈ -0.0467, so x1 is 0.0467 left
-            // of centre and x2 is 0.0467 right, both 0.0467 forward in Z.
-            float d = (float)(0.066 * Math.Cos((45f + robot.Rotation.Y) * 3.14159 / 180d));
-            float f = (float)(0.066 * Math.Cos((-45f + robot.Rotation.Y) * 3.14159 / 180d));
-            float e = (float)(0.066 * Math.Sin((45f + robot.Rotation.Y) * 3.14159 / 180d));
-            float g = (float)(0.066 * Math.Sin((-45f + robot.Rotation.Y) * 3.14159 / 180d));
+            // rotation. For rotation 0, dz2 = dz1 = dx2 ≈ 0.0467 and dx1 ≈ -0.0467, so x1 is
+            // 0.0467 left of centre and x2 is 0.0467 right, both 0.0467 forward in Z.
+            float dz2 = (float)(0.066 * Math.Cos((45f + robot.Rotation.Y) * 3.14159 / 180d));
+            float dz1 = (float)(0.066 * Math.Cos((-45f + robot.Rotation.Y) * 3.14159 / 180d));
+            float dx2 = (float)(0.066 * Math.Sin((45f + robot.Rotation.Y) * 3.14159 / 180d));
+            float dx1 = (float)(0.066 * Math.Sin((-45f + robot.Rotation.Y) * 3.14159 / 180d));
             
             // The field position is subtracted because the IsIn* tests take coordinates relative
             // to the field, not world coordinates.
-            x1 = robot.Position.X + g - field.Position.X;
-            z1 = robot.Position.Z + f - field.Position.Z;
+            x1 = robot.Position.X + dx1 - field.Position.X;
+            z1 = robot.Position.Z + dz1 - field.Position.Z;
 
-            x2 = robot.Position.X + e - field.Position.X;
-            z2 = robot.Position.Z + d - field.Position.Z;
+            x2 = robot.Position.X + dx2 - field.Position.X;
+            z2 = robot.Position.Z + dz2 - field.Position.Z;
 
             // Every robID other than Blue1 is shown as "Red " in messages.
             string team = "Red ";
@@ -256,7 +256,7 @@ namespace ZALVETIA.Rescue {
                             // The field offset converts the teleport point, which is local to
                             // Field2, into world coordinates. Only X and Z are used, and the
                             // height is fixed at 0.028.
-                            Vector4 dA = new Vector4(AllEntities.Field2.Position.X, 0.03f,
+                            Vector4 fieldOffset = new Vector4(AllEntities.Field2.Position.X, 0.03f,
                                 AllEntities.Field2.Position.Z, 0f);
                             // TeleportPosBlue is the value returned by GetTeleport, used directly
                             // as an index into TeleportBlue. It must stay within that array.
@@ -265,7 +265,7 @@ namespace ZALVETIA.Rescue {
 
                             // The placement is adjusted against the opponent's position so the two
                             // robots do not overlap. W carries the yaw.
-                            CS.Math3D.Vector3 a3 = virtualField.FindNearestPoint_ForPlacing(
+                            CS.Math3D.Vector3 placePos = virtualField.FindNearestPoint_ForPlacing(
                                 new CS.Math3D.Vector3(pB.X, pB.Y, pB.Z), GetOppoRobotPos(RobotID.Blue1));
                             // A team that has quit is parked at (1000, 1000), far off the field.
                             if (GameInfo.BlueTeam.bQuit)
@@ -273,7 +273,7 @@ namespace ZALVETIA.Rescue {
                                     new CS.Math3D.Vector3(0f, 0f, 0f));
                             else
                                 AllEntities.Virtual_Blue.SetPose(
-                                    new CS.Math3D.Vector3(a3.X + dA.X, 0.028f, a3.Z + dA.Z),
+                                    new CS.Math3D.Vector3(placePos.X + fieldOffset.X, 0.028f, placePos.Z + fieldOffset.Z),
                                     new CS.Math3D.Vector3(0, pB.W, 0));
                         }
                         else if (GameInfo.BlueTeam.RobA.PenaltyTime > 0 || GameInfo.BlueTeam.bQuit) {
@@ -293,14 +293,14 @@ namespace ZALVETIA.Rescue {
 
                             PlaceCount_Red++;
 
-                            Vector4 dA = new Vector4(AllEntities.Field2.Position.X, 0.03f,
+                            Vector4 fieldOffset = new Vector4(AllEntities.Field2.Position.X, 0.03f,
                                 AllEntities.Field2.Position.Z, 0f);
                             Vector4 pR = AllEntities.Field2.field_info.TeleportRed[TeleportPosRed];
-                            CS.Math3D.Vector3 a3 = virtualField.FindNearestPoint_ForPlacing(
+                            CS.Math3D.Vector3 placePos = virtualField.FindNearestPoint_ForPlacing(
                                 new CS.Math3D.Vector3(pR.X, pR.Y, pR.Z), GetOppoRobotPos(RobotID.Red1));
                             if (!GameInfo.RedTeam.bQuit)
                                 AllEntities.Virtual_Red.SetPose(
-                                    new CS.Math3D.Vector3(a3.X + dA.X, 0.028f, a3.Z + dA.Z),
+                                    new CS.Math3D.Vector3(placePos.X + fieldOffset.X, 0.028f, placePos.Z + fieldOffset.Z),
                                     new CS.Math3D.Vector3(0, pR.W, 0));
                             else
                                 AllEntities.Virtual_Red.SetPose(new CS.Math3D.Vector3(1000f, 0.01f, 1000f),
@@ -383,19 +383,19 @@ namespace ZALVETIA.Rescue {
 
                             PlaceCount_Blue++;
 
-                            Vector4 dA = new Vector4(AllEntities.Field2.Position.X, 0.03f,
+                            Vector4 fieldOffset = new Vector4(AllEntities.Field2.Position.X, 0.03f,
                                 AllEntities.Field2.Position.Z, 0f);
                             Vector4 pB = AllEntities.Field2.field_info.TeleportBlue[TeleportPosBlue];
 
 
-                            CS.Math3D.Vector3 a3 = virtualField.FindNearestPoint_ForPlacing(
+                            CS.Math3D.Vector3 placePos = virtualField.FindNearestPoint_ForPlacing(
                                 new CS.Math3D.Vector3(pB.X, pB.Y, pB.Z), GetOppoRobotPos(RobotID.Blue1));
                             if (GameInfo.BlueTeam.bQuit)
                                 AllEntities.Virtual_Blue.SetPose(new CS.Math3D.Vector3(1000f, 0.01f, 1000f),
                                     new CS.Math3D.Vector3(0f, 0f, 0f));
                             else
                                 AllEntities.Virtual_Blue.SetPose(
-                                    new CS.Math3D.Vector3(a3.X + dA.X, 0.028f, a3.Z + dA.Z),
+                                    new CS.Math3D.Vector3(placePos.X + fieldOffset.X, 0.028f, placePos.Z + fieldOffset.Z),
                                     new CS.Math3D.Vector3(0, pB.W, 0));
                         }
                         else if (GameInfo.BlueTeam.RobA.PenaltyTime > 0 || GameInfo.BlueTeam.bQuit) {
@@ -415,14 +415,14 @@ namespace ZALVETIA.Rescue {
 
                             PlaceCount_Red++;
 
-                            Vector4 dA = new Vector4(AllEntities.Field2.Position.X, 0.03f,
+                            Vector4 fieldOffset = new Vector4(AllEntities.Field2.Position.X, 0.03f,
                                 AllEntities.Field2.Position.Z, 0f);
                             Vector4 pR = AllEntities.Field2.field_info.TeleportRed[TeleportPosRed];
-                            CS.Math3D.Vector3 a3 = virtualField.FindNearestPoint_ForPlacing(
+                            CS.Math3D.Vector3 placePos = virtualField.FindNearestPoint_ForPlacing(
                                 new CS.Math3D.Vector3(pR.X, pR.Y, pR.Z), GetOppoRobotPos(RobotID.Red1));
                             if (!GameInfo.RedTeam.bQuit)
                                 AllEntities.Virtual_Red.SetPose(
-                                    new CS.Math3D.Vector3(a3.X + dA.X, 0.028f, a3.Z + dA.Z),
+                                    new CS.Math3D.Vector3(placePos.X + fieldOffset.X, 0.028f, placePos.Z + fieldOffset.Z),
                                     new CS.Math3D.Vector3(0, pR.W, 0));
                             else
                                 AllEntities.Virtual_Red.SetPose(new CS.Math3D.Vector3(1000f, 0.01f, 1000f),
@@ -456,13 +456,11 @@ namespace ZALVETIA.Rescue {
                 // If none is left, the game ends at once.
                 if (RscSYS.curPltfm.bStopWhenCollectedAllGem) {
                     float x = AllEntities.Field2.Position.X;
-                    // z is read from Position.Y and compared with the gems' Y, so both sides use
-                    // the same axis.
-                    float z = AllEntities.Field2.Position.Y;
+                    float y = AllEntities.Field2.Position.Y;
                     bool bPlay = false;
                     for (int it = 0; it < All_AIGems.Count; it++) {
                         if ((Math.Abs(x - All_AIGems[it].gem.Position.X) < 5) &&
-                            (Math.Abs(z - All_AIGems[it].gem.Position.Y) < 5)) {
+                            (Math.Abs(y - All_AIGems[it].gem.Position.Y) < 5)) {
                             bPlay = true;
                             break;
                         }
@@ -627,12 +625,12 @@ namespace ZALVETIA.Rescue {
                             FieldDesigner virtualField = AllEntities.Field2;
                             // Unlike the real-robot modes, no 0.03 Y offset is used here. The
                             // height is fixed at 0.022.
-                            Vector4 dA = new Vector4(virtualField.Position.X, 0f, virtualField.Position.Z, 0f);
+                            Vector4 fieldOffset = new Vector4(virtualField.Position.X, 0f, virtualField.Position.Z, 0f);
                             Vector4 pB = virtualField.field_info.TeleportBlue[TeleportPosBlue];
-                            CS.Math3D.Vector3 a3 = virtualField.FindNearestPoint_ForPlacing(
+                            CS.Math3D.Vector3 placePos = virtualField.FindNearestPoint_ForPlacing(
                                 new CS.Math3D.Vector3(pB.X, pB.Y, pB.Z), GetOppoRobotPos(RobotID.Blue1));
                             AllEntities.Virtual_Blue.SetPose(
-                                new CS.Math3D.Vector3(a3.X + dA.X, 0.022f, a3.Z + dA.Z),
+                                new CS.Math3D.Vector3(placePos.X + fieldOffset.X, 0.022f, placePos.Z + fieldOffset.Z),
                                 new CS.Math3D.Vector3(0, pB.W, 0));
                         }
                     }
@@ -668,12 +666,12 @@ namespace ZALVETIA.Rescue {
                             PlaceCount_Red++;
 
                             FieldDesigner virtualField = AllEntities.Field2;
-                            Vector4 dA = new Vector4(virtualField.Position.X, 0f, virtualField.Position.Z, 0f);
+                            Vector4 fieldOffset = new Vector4(virtualField.Position.X, 0f, virtualField.Position.Z, 0f);
                             Vector4 pR = virtualField.field_info.TeleportRed[TeleportPosRed];
-                            CS.Math3D.Vector3 a3 = virtualField.FindNearestPoint_ForPlacing(
+                            CS.Math3D.Vector3 placePos = virtualField.FindNearestPoint_ForPlacing(
                                 new CS.Math3D.Vector3(pR.X, pR.Y, pR.Z), GetOppoRobotPos(RobotID.Red1));
                             AllEntities.Virtual_Red.SetPose(
-                                new CS.Math3D.Vector3(a3.X + dA.X, 0.022f, a3.Z + dA.Z),
+                                new CS.Math3D.Vector3(placePos.X + fieldOffset.X, 0.022f, placePos.Z + fieldOffset.Z),
                                 new CS.Math3D.Vector3(0, pR.W, 0));
                         }
                     }
