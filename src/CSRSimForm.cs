@@ -611,9 +611,9 @@ namespace ZALVETIA.Rescue
                         return;
                     }
 
-                    Process myExcel = new Process();
-                    myExcel.StartInfo.FileName = helpFileName;
-                    myExcel.Start();
+                    Process helpProcess = new Process();
+                    helpProcess.StartInfo.FileName = helpFileName;
+                    helpProcess.Start();
                     return;
                 }
 
@@ -627,9 +627,9 @@ namespace ZALVETIA.Rescue
                         return;
                     }
 
-                    Process myExcel = new Process();
-                    myExcel.StartInfo.FileName = helpFileName;
-                    myExcel.Start();
+                    Process helpProcess = new Process();
+                    helpProcess.StartInfo.FileName = helpFileName;
+                    helpProcess.Start();
                     return;
                 }
 

@@ -62,13 +62,13 @@ namespace ZALVETIA.Rescue
             }
 
             //Get Minimum number from red, green, blue gem
-            int num = 2;
-            if (num > TypGemNum[(int)GemType.REDGEM])
-                num = TypGemNum[(int)GemType.REDGEM];
-            if (num > TypGemNum[(int)GemType.GREENGEM])
-                num = TypGemNum[(int)GemType.GREENGEM];
-            if (num > TypGemNum[(int)GemType.BLUEGEM])
-                num = TypGemNum[(int)GemType.BLUEGEM];
+            int setCount = 2;
+            if (setCount > TypGemNum[(int)GemType.REDGEM])
+                setCount = TypGemNum[(int)GemType.REDGEM];
+            if (setCount > TypGemNum[(int)GemType.GREENGEM])
+                setCount = TypGemNum[(int)GemType.GREENGEM];
+            if (setCount > TypGemNum[(int)GemType.BLUEGEM])
+                setCount = TypGemNum[(int)GemType.BLUEGEM];
 
             // In World1 the bonus goes into reward with score 0; in other states it goes into
             // score with reward 0, so callers must read the field that matches the state.
@@ -76,16 +76,16 @@ namespace ZALVETIA.Rescue
             {
                 GemSeq = "RGB";
                 //sequence is RED GREEN BLUE
-                if (num == 1 && robID == RobotID.Blue1)
+                if (setCount == 1 && robID == RobotID.Blue1)
                     return new LoadGem( GemType.GREENSUPERGEM, 0, 90 );
-                else if (num == 1 && robID == RobotID.Red1)
+                else if (setCount == 1 && robID == RobotID.Red1)
                     return new LoadGem( GemType.REDSUPERGEM, 0, 90 );
                 else
                 {
                     GemSeq = "RRGGBB";
-                    if (num == 2 && robID == RobotID.Blue1)
+                    if (setCount == 2 && robID == RobotID.Blue1)
                         return new LoadGem( GemType.GREENGEMS, 0, 180 );
-                    else if (num == 2 && robID == RobotID.Red1)
+                    else if (setCount == 2 && robID == RobotID.Red1)
                         return new LoadGem( GemType.REDGEMS, 0, 180 );
                     else
                     {
@@ -100,9 +100,9 @@ namespace ZALVETIA.Rescue
             {
                 // With no full set no sequence string is returned; a robot other than Blue1 with
                 // two sets still gets the red bonus.
-                if (num == 0)
+                if (setCount == 0)
                     return new LoadGem( (GemType)(-1), 0, 0 );
-                else if (num == 2)
+                else if (setCount == 2)
                 {
                     GemSeq = "RRGGBB";
                     if (robID == RobotID.Blue1)

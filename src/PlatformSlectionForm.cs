@@ -111,7 +111,6 @@ namespace ZALVETIA.Rescue
         /// </summary>
         void Init_MSG() 
         {
-            string err = "";
             MSGs = new List<MsgForm.MSG_Item>();
             List<MsgForm.MSG_Item> MSGsRem = new List<MsgForm.MSG_Item>();
             try
@@ -197,8 +196,7 @@ namespace ZALVETIA.Rescue
             }
             catch (Exception ex)
             {
-                err = ex.Message;
-                Archive.Log(err);
+                Archive.Log(ex.Message);
                 StartMSG();
             }
         }
@@ -328,20 +326,20 @@ namespace ZALVETIA.Rescue
         /// </summary>
         void UpdatePlatFormAndMap()
         {
-            string sIndex = "";
+            string mapLibFolder = "";
             if (rB_Primary.Checked)
             {
                 curPlatform = RscSYS.getSI().platforms[1];
                 curPlatform.bSuperTeam = false;
                 File.WriteAllText(SelectedPlatformFile,"RWB");
-                sIndex = "RWB";
+                mapLibFolder = "RWB";
             }
             else if (rB_Open.Checked)
             {
                 curPlatform = RscSYS.getSI().platforms[0];
                 curPlatform.bSuperTeam = false;
                 File.WriteAllText(SelectedPlatformFile, "RWA");
-                sIndex = "RWA";
+                mapLibFolder = "RWA";
             }
             else if (rB_SuperTeam.Checked)
             {
@@ -349,11 +347,11 @@ namespace ZALVETIA.Rescue
                 curPlatform.bSuperTeam = true;
                 curPlatform.bHasRealBot = true;
                 File.WriteAllText(SelectedPlatformFile, "SUP");
-                sIndex = "RWA";
+                mapLibFolder = "RWA";
             }
             // Forced to EN before loading, so DEF.txt is read rather than DEFCN.txt.
             RscSYS.languageID = RscSYS.LanguageID.EN;
-            curMapLib = LoadMapLib(sIndex + "\\DEF.ML", 
+            curMapLib = LoadMapLib(mapLibFolder + "\\DEF.ML", 
                 RscSYS.languageID);
             if (curMapLib == null || curMapLib.Maps.Count < 1 || curMapLib.MapID == null)
             {

@@ -39,8 +39,7 @@ namespace ZALVETIA.Rescue
                 if (Control.ModifierKeys == Keys.Control && e.KeyCode == Keys.F10)
                 {
                     // Declining leaves both the scene and the saved field file unchanged.
-                    DialogResult r = RscSYS.Show("Update CoSpace Field?", "更新CoSpace场地", RscSYS.Get("CoSpace Field", "更新CoSpace场地"), MessageBoxButtons.YesNo);
-                    if (r == DialogResult.No) return;
+                    if (RscSYS.Show("Update CoSpace Field?", "更新CoSpace场地", RscSYS.Get("CoSpace Field", "更新CoSpace场地"), MessageBoxButtons.YesNo) == DialogResult.No) return;
 
                     UpdateVirtualEnv();//更新MP3D场景
                     // Saves the scene only after it has been refreshed from the current MP3D
@@ -749,11 +748,11 @@ namespace ZALVETIA.Rescue
                 // The old background is held so it can be disposed only after the new image is
                 // shown. Disposing it first would leave the box pointing at a disposed image. The
                 // shared field maps are shown again later, so they are never disposed here.
-                Image titleIm = PB_FieldMap.BackgroundImage;
+                Image oldImage = PB_FieldMap.BackgroundImage;
                 PB_FieldMap.BackgroundImage = value;
-                if (titleIm != null && titleIm != AllEntities.FieldMap1 && titleIm != AllEntities.FieldMap2)
+                if (oldImage != null && oldImage != AllEntities.FieldMap1 && oldImage != AllEntities.FieldMap2)
                 {
-                    titleIm.Dispose(); //释放原图像
+                    oldImage.Dispose(); //释放原图像
                 }
             }
         }

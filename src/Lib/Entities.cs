@@ -172,7 +172,7 @@ namespace ZALVETIA.Rescue.Lib
         private Vector3 fieldOffset;
         private DIY_WheelWithArm_RobotEntity opponent;
         private bool bUpdateInfoForOpponent;
-        private RE_Interface RE_Interface;
+        private RE_Interface design;
         private int[] sensorComponents = new int[0];
         private IntPtr aiModule = IntPtr.Zero;
         private AIRun aiRun;
@@ -317,13 +317,13 @@ namespace ZALVETIA.Rescue.Lib
 
         public RE_Interface Get_RE_Interface()
         {
-            return RE_Interface;
+            return design;
         }
 
         public void LoadDesign(string file)
         {
-            RE_Interface = (RE_Interface)CLR.Archive.Load_XMLObj(file, typeof(RE_Interface));
-            sensorComponents = SensorComponents(RE_Interface);
+            design = (RE_Interface)CLR.Archive.Load_XMLObj(file, typeof(RE_Interface));
+            sensorComponents = SensorComponents(design);
         }
 
         internal static int[] SensorComponents(RE_Interface design)
