@@ -31,20 +31,21 @@ namespace ZALVETIA.Rescue {
 
             float x1, x2, z1, z2; // rear, front
             // Each corner sits 0.066 from the robot centre, at +45 and -45 degrees from its Y
-            // rotation. For rotation 0, dz2 = dz1 = dx2 ≈ 0.0467 and dx1 ≈ -0.0467, so x1 is
-            // 0.0467 left of centre and x2 is 0.0467 right, both 0.0467 forward in Z.
-            float dz2 = (float)(0.066 * Math.Cos((45f + robot.Rotation.Y) * 3.14159 / 180d));
-            float dz1 = (float)(0.066 * Math.Cos((-45f + robot.Rotation.Y) * 3.14159 / 180d));
-            float dx2 = (float)(0.066 * Math.Sin((45f + robot.Rotation.Y) * 3.14159 / 180d));
-            float dx1 = (float)(0.066 * Math.Sin((-45f + robot.Rotation.Y) * 3.14159 / 180d));
+            // rotation. For rotation 0, half_length1 = half_length2 = com_length1 ≈ 0.0467 and
+            // com_length2 ≈ -0.0467, so x1 is 0.0467 left of centre and x2 is 0.0467 right, both
+            // 0.0467 forward in Z.
+            float half_length1 = (float)(0.066 * Math.Cos((45f + robot.Rotation.Y) * 3.14159 / 180d));
+            float half_length2 = (float)(0.066 * Math.Cos((-45f + robot.Rotation.Y) * 3.14159 / 180d));
+            float com_length1 = (float)(0.066 * Math.Sin((45f + robot.Rotation.Y) * 3.14159 / 180d));
+            float com_length2 = (float)(0.066 * Math.Sin((-45f + robot.Rotation.Y) * 3.14159 / 180d));
             
             // The field position is subtracted because the IsIn* tests take coordinates relative
             // to the field, not world coordinates.
-            x1 = robot.Position.X + dx1 - field.Position.X;
-            z1 = robot.Position.Z + dz1 - field.Position.Z;
+            x1 = robot.Position.X + com_length2 - field.Position.X;
+            z1 = robot.Position.Z + half_length2 - field.Position.Z;
 
-            x2 = robot.Position.X + dx2 - field.Position.X;
-            z2 = robot.Position.Z + dz2 - field.Position.Z;
+            x2 = robot.Position.X + com_length1 - field.Position.X;
+            z2 = robot.Position.Z + half_length1 - field.Position.Z;
 
             // Every robID other than Blue1 is shown as "Red " in messages.
             string team = "Red ";
