@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,9 @@ using System.Windows.Forms;
 using CS.Base.Doc;
 using ZALVETIA.Rescue.Lib;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("ZALVETIA.Rescue.Tests.ProgramLast", "Rescue.Tests")]
 
 namespace ZALVETIA.Rescue.Tests
 {
@@ -57,6 +61,15 @@ namespace ZALVETIA.Rescue.Tests
     [CollectionDefinition("Program")]
     public class ProgramCollection : ICollectionFixture<ProgramFixture>
     {
+    }
+
+    /// <summary>Runs the program's collection last: its window thread stays up to the end of the run, and under Mono a form shown on the test thread beside it shares the hover and other timers across two message loops.</summary>
+    public class ProgramLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName == "Program");
+        }
     }
 
     [Collection("Program")]
