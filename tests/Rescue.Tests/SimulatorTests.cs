@@ -64,7 +64,7 @@ namespace ZALVETIA.Rescue.Tests
             try
             {
                 PictureBox image = Ui.Field<PictureBox>(form, "pB_SimuImage");
-                Until(() => { Ui.Call(form, "Image_Update_Tick", null, EventArgs.Empty); return image.BackgroundImage != null; });
+                Until(() => { Application.DoEvents(); return image.BackgroundImage != null; });
                 Bitmap shown = (Bitmap)image.BackgroundImage;
                 Label rgb = Ui.Field<Label>(form, "label_RGB");
                 Ui.Call(form, "pictureBox1_MouseMove", image, new MouseEventArgs(MouseButtons.None, 0, 400, 300, 0));
